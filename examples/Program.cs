@@ -1,0 +1,36 @@
+using System;
+using Common.JalleNo.Localization;
+
+namespace Examples
+{
+    /// <summary>
+    /// One short command per library; see README.md.
+    /// </summary>
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            switch (args.Length > 0 ? args[0] : string.Empty)
+            {
+                case "texts":
+                    return Texts();
+                default:
+                    Console.Error.WriteLine("usage: mono Examples.exe texts");
+                    return 2;
+            }
+        }
+
+        /// <summary>
+        /// Prints a few interface texts in the language stored in the registry.
+        /// </summary>
+        private static int Texts()
+        {
+            var texts = SycLocalizedResoures.Current;
+            Console.WriteLine("DiTitleName: " + texts.DiTitleName);
+            Console.WriteLine("DiBtnTryAgain: " + texts.DiBtnTryAgain);
+            Console.WriteLine("CommonPreferences: " + texts.CommonPreferences);
+            Console.WriteLine("CommonMusic: " + texts.CommonMusic);
+            return 0;
+        }
+    }
+}
