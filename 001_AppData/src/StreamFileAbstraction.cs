@@ -4,7 +4,7 @@ using System.IO;
 
 namespace App.Data
 {
-    public class StreamFileAbstraction: File.IFileAbstraction
+    public class StreamFileAbstraction: TagLib.File.IFileAbstraction
     {
         public StreamFileAbstraction(String name, Stream stream)
         {
