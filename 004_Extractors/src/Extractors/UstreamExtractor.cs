@@ -80,7 +80,7 @@ namespace Extractors
                     {
                         dynamic volNumber = metadata["video"]["length"];
 
-                        double length;
+                        double length = 0;
                         const NumberStyles styles = NumberStyles.Any;
                         CultureInfo enUS = CultureInfo.InvariantCulture;
 

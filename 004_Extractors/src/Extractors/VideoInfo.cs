@@ -282,7 +282,7 @@ namespace Extractors
             }
             if (FormatsData.FirstOrDefault(f => f.Itag == 328) != null)
             {
-                RealAudioQualityCode = 218;
+                RealAudioQualityCode = 328;
             }
 
             if (FormatsData.FirstOrDefault(f => f.Itag == 171) != null)

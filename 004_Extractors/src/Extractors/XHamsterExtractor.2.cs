@@ -65,11 +65,11 @@ namespace Extractors
                         bool parsed = uint.TryParse(data["videoModel"]["duration"] == null ? null : data["videoModel"]["duration"].ToString() as string, out duration);
                         video.Duration = duration;
                     }
-                    if (data["videoModel"].ContainsKey("sources") && data["videoModel"]["sources"].ContainsKey("downloada") && data["videoModel"]["sources"]["download"] != null)
+                    if (data["videoModel"].ContainsKey("sources") && data["videoModel"]["sources"].ContainsKey("download") && data["videoModel"]["sources"]["download"] != null)
                     {
                         foreach (var item in data["videoModel"]["sources"]["download"])
                         {
-                            if (!item.Value.ContainsKey["link"])
+                            if (!item.Value.ContainsKey("link"))
                             {
                                 continue;
                             }
