@@ -14,6 +14,8 @@ namespace Examples
             {
                 case "texts":
                     return Texts();
+                case "tags":
+                    return TagsCommand.Run(args[1]);
                 default:
                     Console.Error.WriteLine("usage: mono Examples.exe texts");
                     return 2;
