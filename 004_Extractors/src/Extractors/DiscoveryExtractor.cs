@@ -117,7 +117,7 @@ namespace Extractors
                 apiClientId = api_clientid;
 
                 IEnumerable<object> content_blocks;
-                if (!layout_pairs.ContainsKey("contentBlocks") || (content_blocks = layout_pairs["contentBlocks"] as IEnumerable<object>) == null)
+                if (!layout_pairs.ContainsKey("contentBlocks") || (content_blocks = (layout_pairs["contentBlocks"] as System.Collections.IEnumerable)?.Cast<object>()) == null)
                     return null;
                 
                 Dictionary<string, object> item_videoparameters;
@@ -130,7 +130,7 @@ namespace Extractors
                     return null;
                 
                 IEnumerable<object> items;
-                if ((items = content["items"] as IEnumerable<object>) == null)
+                if ((items = (content["items"] as System.Collections.IEnumerable)?.Cast<object>()) == null)
                     return null;
 
                 Dictionary<string, object> video_item;
@@ -182,7 +182,7 @@ namespace Extractors
                 {
                     if (
                         item_thumbparameters.ContainsKey("links") &&
-                        (links_representations = item_thumbparameters["links"] as IEnumerable<object>) != null)
+                        (links_representations = (item_thumbparameters["links"] as System.Collections.IEnumerable)?.Cast<object>()) != null)
                     {
                         string wide_representation;
                         wide_representation = links_representations.OfType<Dictionary<string, object>>().Where(thumb => { if (thumb.ContainsKey("href") && thumb.ContainsKey("rel")) { string h, r; if ((h = thumb["href"] as string) != null && !string.IsNullOrEmpty(h) && (r = thumb["rel"] as string) != null && !string.IsNullOrEmpty(r)) { return r.Equals("16x9"); } } return false; }).Select(thumb => thumb["href"] as string).FirstOrDefault();
@@ -278,7 +278,7 @@ namespace Extractors
                 }
 
                 IEnumerable<object> captions;
-                if (contest_pairs.ContainsKey("captions") && (captions = contest_pairs["captions"] as IEnumerable<object>) != null)
+                if (contest_pairs.ContainsKey("captions") && (captions = (contest_pairs["captions"] as System.Collections.IEnumerable)?.Cast<object>()) != null)
                 {
                     // Keeps only captions that have a non-empty file URL and a file type
                     // containing "srt" or "vtt".
