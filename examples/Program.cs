@@ -16,6 +16,8 @@ namespace Examples
                     return Texts();
                 case "tags":
                     return TagsCommand.Run(args[1]);
+                case "extract":
+                    return ExtractCommand.Run(args[1], args[2]);
                 default:
                     Console.Error.WriteLine("usage: mono Examples.exe texts");
                     return 2;
