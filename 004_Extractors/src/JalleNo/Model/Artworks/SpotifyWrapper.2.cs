@@ -31,7 +31,7 @@ namespace JalleNo.Model.Artworks
 				// returned.
 				if (!resp.Contains("total\" : 0"))
 				{
-					var parsedResponse = new JavaScriptSerializer().Deserialize<dynamic>(resp);
+					dynamic parsedResponse = new JavaScriptSerializer().DeserializeObject(resp);
 					if (!parsedResponse.Equals(null))
 					{
 						int itemsCount = parsedResponse["tracks"]["items"].Length;
