@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using Extractors;
 using LocalWeb;
 
@@ -14,15 +15,8 @@ namespace Examples
     {
         public static int Run(string url, string savedDir)
         {
-            using (var web = new LocalWebServer())
+            using (var web = Serve(savedDir))
             {
-                foreach (var line in File.ReadAllLines(Path.Combine(savedDir, "index.txt")))
-                {
-                    var parts = line.Split('\t');
-                    if (parts.Length == 2)
-                        web.Register(parts[0], File.ReadAllBytes(Path.Combine(savedDir, parts[1])), "text/html; charset=utf-8");
-                }
-
                 var item = Extract(url);
                 if (item == null)
                 {
@@ -39,6 +33,69 @@ namespace Examples
                 }
             }
             return 0;
+        }
+
+        /// <summary>
+        /// Extracts the address as Run does, chooses the streams of its first video for 1080p (or
+        /// the best below) and downloads them through MuxedFileDownloader into outFile.
+        /// </summary>
+        public static int Download(string url, string savedDir, string outFile)
+        {
+            using (var web = Serve(savedDir))
+            {
+                var item = Extract(url);
+                if (item == null || item.Items.Count == 0)
+                {
+                    Console.Error.WriteLine("no extractor handles " + url);
+                    return 1;
+                }
+                var video = item.Items[0];
+                video.SetDesiredQuality(VideoQuality.HD1080, false);
+                Console.WriteLine("Quality: " + video.RealQuality + " (video itag " + video.RealVideoQualityCode + ", audio itag " + video.RealAudioQualityCode + ")");
+
+                var finished = new ManualResetEventSlim();
+                long written = 0;
+                using (var file = File.Create(outFile))
+                {
+                    var downloader = new MuxedFileDownloader(1, 2);
+                    downloader.DataReceived += (kind, data, length) =>
+                    {
+                        if (kind == 0)
+                        {
+                            file.Write(data, 0, (int)length);
+                            written += length;
+                        }
+                        if (kind == 2)
+                            finished.Set();
+                    };
+                    downloader.ErrorOccurred += Console.Error.WriteLine;
+                    downloader.DownloadMuxedFile(video);
+                    // A stream that fails is only logged by the downloader, so the wait is bounded.
+                    if (!finished.Wait(TimeSpan.FromMinutes(1)))
+                    {
+                        downloader.Cancel();
+                        Console.Error.WriteLine("the download did not finish");
+                        return 1;
+                    }
+                }
+                Console.WriteLine("Saved " + written + " bytes to " + outFile);
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Starts LocalWeb answering each url of the folder's index.txt with its file.
+        /// </summary>
+        private static LocalWebServer Serve(string savedDir)
+        {
+            var web = new LocalWebServer();
+            foreach (var line in File.ReadAllLines(Path.Combine(savedDir, "index.txt")))
+            {
+                var parts = line.Split('\t');
+                if (parts.Length == 2)
+                    web.Register(parts[0], File.ReadAllBytes(Path.Combine(savedDir, parts[1])), "text/html; charset=utf-8");
+            }
+            return web;
         }
 
         /// <summary>

@@ -18,6 +18,8 @@ namespace Examples
                     return TagsCommand.Run(args[1]);
                 case "extract":
                     return ExtractCommand.Run(args[1], args[2]);
+                case "download":
+                    return ExtractCommand.Download(args[1], args[2], args[3]);
                 default:
                     Console.Error.WriteLine("usage: mono Examples.exe texts");
                     return 2;
