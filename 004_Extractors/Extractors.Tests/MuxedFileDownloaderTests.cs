@@ -184,18 +184,17 @@ namespace Extractors.Tests
             var segments = Enumerable.Range(0, 3).Select(index => MakeBytes(7000, 10 + index)).ToList();
             using (var web = new LocalWebServer())
             {
+                const string page = "https://www.discovery.com/tv-shows/muxshow/videos/episode-1";
+                web.Register(page, "<html>\n<script>document.addEventListener('DOMContentLoaded', go); window.__reactTransmitPacket = {\"layout\":{\"contentBlocks\":[{\"type\":\"video\",\"content\":{\"items\":[{\"id\":\"ep1\",\"name\":\"Episode\",\"duration\":\"18\"}]}}]},\"application\":{\"apiClientId\":\"cid\"}};</script>\n</html>\n");
+                web.Register("https://www.discovery.com/anonymous?authRel=authorization&client_id=cid&redirectUri=https://fusion.ddmcdn.com/app/mercury-sdk/180/redirectHandler.html?https://www.discovery.com", "{\"access_token\":\"token\"}", "application/json");
+                web.Register("https://api.discovery.com/v1/streaming/video/ep1", "{\"streamUrl\":\"https://hls.muxdisco.test/ep1/master.m3u8\"}", "application/json");
+                web.Register("https://hls.muxdisco.test/ep1/master.m3u8", "#EXTM3U\n#EXT-X-STREAM-INF:BANDWIDTH=400000,RESOLUTION=640x360\nhttps://hls.muxdisco.test/ep1/360/index.m3u8\n#EXT-X-STREAM-INF:BANDWIDTH=1600000,RESOLUTION=1280x720\nhttps://hls.muxdisco.test/ep1/720/index.m3u8\n", "application/vnd.apple.mpegurl");
                 web.Register("https://hls.muxdisco.test/ep1/720/index.m3u8", "#EXTM3U\n#EXT-X-TARGETDURATION:6\n#EXTINF:6.0,\ns0.ts\n#EXTINF:6.0,\ns1.ts\n#EXTINF:6.0,\ns2.ts\n#EXT-X-ENDLIST\n", "application/vnd.apple.mpegurl");
                 for (var index = 0; index < segments.Count; index++)
                 {
                     web.Register("https://hls.muxdisco.test/ep1/720/s" + index + ".ts", segments[index], "video/mp2t");
                 }
-                // The variant and its stream as DiscoveryExtractor makes them from a master
-                // manifest, the chunk list loaded by the variant itself.
-                var variant = new HlsVariant { ChunksUrl = "https://hls.muxdisco.test/ep1/720/index.m3u8", Bandwidth = 1600000, Height = 720, Itag = 22 };
-                var buffer = new byte[0];
-                Assert.True(variant.c04e1c0ba6bf8deabea682c44ed972615(ref buffer));
-                var info = new VideoInfo { Duration = 18, Tts = new Dictionary<string, string>() };
-                info.FormatsData.Add(new VideoStreamInfo { Url = "https://hls.muxdisco.test/ep1/master.m3u8", FileSize = info.Duration * (variant.Bandwidth / 8), Itag = variant.Itag, IsHls = true, HlsContainer = variant });
+                var info = new DiscoveryExtractor().Extract(page).Items.Single();
                 info.SetDesiredQuality(VideoQuality.HD720, false);
                 var downloader = new ObservedDownloader(4);
                 var events = new Recorder();
