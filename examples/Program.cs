@@ -20,8 +20,10 @@ namespace Examples
                     return ExtractCommand.Run(args[1], args[2]);
                 case "download":
                     return ExtractCommand.Download(args[1], args[2], args[3]);
+                case "spotify":
+                    return SpotifyCommand.Run(args[1], args[2], args[3]);
                 default:
-                    Console.Error.WriteLine("usage: mono Examples.exe texts");
+                    Console.Error.WriteLine("usage: mono Examples.exe texts | tags <file> | extract <url> <savedDir> | download <url> <savedDir> <outFile> | spotify <token> <artist> <title>");
                     return 2;
             }
         }
