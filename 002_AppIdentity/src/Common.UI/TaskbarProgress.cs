@@ -13,8 +13,7 @@ namespace Common.WinInterop.Helpers
             NoProgress = 0,
             Indeterminate = 1,
             Normal = 2,
-            Error = 4,
-            Paused = 8
+            Error = 4
         }
     }
 
@@ -48,9 +47,6 @@ namespace Common.WinInterop.Helpers
                     break;
                 case TaskbarStates.TaskbarState.Error:
                     window.TaskbarItemInfo.ProgressState = TaskbarItemProgressState.Error;
-                    break;
-                case TaskbarStates.TaskbarState.Paused:
-                    window.TaskbarItemInfo.ProgressState = TaskbarItemProgressState.Paused;
                     break;
                 default:
                     window.TaskbarItemInfo.ProgressState = TaskbarItemProgressState.None;
