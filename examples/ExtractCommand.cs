@@ -68,13 +68,17 @@ namespace Examples
                         if (kind == 2)
                             finished.Set();
                     };
-                    downloader.ErrorOccurred += Console.Error.WriteLine;
-                    downloader.DownloadMuxedFile(video);
-                    // A stream that fails is only logged by the downloader, so the wait is bounded.
-                    if (!finished.Wait(TimeSpan.FromMinutes(1)))
+                    string error = null;
+                    downloader.ErrorOccurred += message =>
                     {
-                        downloader.Cancel();
-                        Console.Error.WriteLine("the download did not finish");
+                        error = message;
+                        finished.Set();
+                    };
+                    downloader.DownloadMuxedFile(video);
+                    finished.Wait();
+                    if (error != null)
+                    {
+                        Console.Error.WriteLine(error);
                         return 1;
                     }
                 }

@@ -152,6 +152,27 @@ namespace Extractors.Tests
         }
 
         [Fact]
+        public void ReportsAStreamThatFails()
+        {
+            using (var web = new LocalWebServer())
+            {
+                web.Register("https://media.muxfail.test/a140.m4a", "not found", "text/plain", 404);
+                var info = new VideoInfo();
+                info.FormatsData.Add(new VideoStreamInfo { Url = "https://media.muxfail.test/a140.m4a", Itag = 140 });
+                info.SetDesiredQuality(VideoQuality.M4a, false);
+                var downloader = new ObservedDownloader(1);
+                var events = new Recorder();
+                events.Attach(downloader);
+
+                downloader.DownloadMuxedFile(info);
+
+                Assert.True(events.Failed.Wait(Timeout));
+                Assert.Contains("404", Assert.Single(events.Errors));
+                Assert.DoesNotContain(2, events.Kinds);
+            }
+        }
+
+        [Fact]
         public void CancelStopsARunningDownload()
         {
             var audio = MakeBytes(200000, 4);
@@ -241,6 +262,7 @@ namespace Extractors.Tests
             public readonly List<string> Errors = new List<string>();
             public readonly ManualResetEventSlim FirstBytes = new ManualResetEventSlim();
             public readonly ManualResetEventSlim Finished = new ManualResetEventSlim();
+            public readonly ManualResetEventSlim Failed = new ManualResetEventSlim();
 
             public void Attach(MuxedFileDownloader downloader)
             {
@@ -283,6 +305,7 @@ namespace Extractors.Tests
                 lock (this)
                 {
                     Errors.Add(error);
+                    Failed.Set();
                 }
             }
         }

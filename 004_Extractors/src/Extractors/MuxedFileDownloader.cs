@@ -319,6 +319,7 @@ namespace Extractors
         private void OnError(string error)
         {
             ProgramBase.Current.Log($"MuxedFilesDownloader.OnError() called; Warning = " + error);
+            RaiseError(error);
         }
 
         private void OnLengthReceived(long length, int index)
