@@ -34,6 +34,7 @@ namespace Extractors.Tests
                     "application/json");
                 web.Register("https://content.dsc.com/master.m3u8", string.Join("\r\n",
                     "#EXTM3U",
+                    "#EXT-X-MEDIA:TYPE=SUBTITLES,GROUP-ID=\"subs\",NAME=\"English\",URI=\"https://content.dsc.com/subs/en.m3u8\"",
                     "#EXT-X-STREAM-INF:BANDWIDTH=800000,CODECS=\"avc1.4D401E,mp4a.40.2\",RESOLUTION=640x360,FRAME-RATE=29.97",
                     "https://content.dsc.com/360.m3u8",
                     "#EXT-X-STREAM-INF:BANDWIDTH=1200000,RESOLUTION=854x480",

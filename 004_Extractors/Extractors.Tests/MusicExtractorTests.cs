@@ -36,7 +36,7 @@ namespace Extractors.Tests
         }
 
         [Fact]
-        public void Extract_AlbumPage_GivesOneItemPerTrackAndCutsTitleAtLastBar()
+        public void Extract_AlbumPage_GivesOneItemPerTrackSkippingNullEntriesAndCutsTitleAtLastBar()
         {
             using (var web = new LocalWebServer())
             {
@@ -44,7 +44,7 @@ namespace Extractors.Tests
                     "<title>First Album | Band | Bandcamp</title>",
                     "<meta property=\"og:image\" content=\"https://img.bandcamp.com/cover.jpg\">",
                     "<meta property=\"og:site_name\" content=\"Band\">",
-                    "trackinfo: [{\"title_link\":\"/track/a\",\"track_id\":1,\"title\":\"A\",\"duration\":100,\"file\":{\"mp3-128\":\"https://t4.bandcamp.com/stream/1\"}},"
+                    "trackinfo: [{\"title_link\":\"/track/a\",\"track_id\":1,\"title\":\"A\",\"duration\":100,\"file\":{\"mp3-128\":\"https://t4.bandcamp.com/stream/1\"}},null,"
                     + "{\"title_link\":\"/track/b\",\"track_id\":2,\"title\":\"B\",\"duration\":200,\"file\":null}],",
                     ""));
 

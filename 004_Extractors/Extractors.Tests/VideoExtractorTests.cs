@@ -54,7 +54,7 @@ namespace Extractors.Tests
     public class FacebookVideoExtractorTests
     {
         [Fact]
-        public void ExtractContainer_ReadsSdHdSourcesTitleAuthorAndMpdDuration()
+        public void ExtractContainer_ReadsSdHdSourcesTitleAuthorPreviewAndMpdDuration()
         {
             using (var web = new LocalWebServer())
             {
@@ -62,6 +62,7 @@ namespace Extractors.Tests
                     "<html>",
                     "<head><title id=\"pageTitle\">Jane Doe - Garden tour | Facebook</title><meta name=\"description\" content=\"Spring\" />",
                     "</head>",
+                    "<div style=\"background-image: url(&#039;https\\\\3a //scontent.fb.com/p.jpg?oh\\\\3d 1\\\\26 oe\\\\3d 2&#039;);\"></div>",
                     "<script>{\"stream_type\":\"progressive\",sd_src:\"https://video.fb.com/sd.mp4\",hd_src:\"https://video.fb.com/hd.mp4\",dash_manifest:\"<MPD mediaPresentationDuration=\\\"PT2M5.4S\\\">\"}</script>",
                     "</html>"));
 
@@ -73,6 +74,7 @@ namespace Extractors.Tests
                 Assert.Equal("Jane Doe", video.Author);
                 Assert.Equal("Spring", video.Description);
                 Assert.Equal(125u, video.Duration);
+                Assert.Equal("https://scontent.fb.com/p.jpg?oh=1&oe=2", video.PreviewUrl);
                 Assert.Equal(new[] { "https://video.fb.com/sd.mp4", "https://video.fb.com/hd.mp4" }, video.FormatsData.Select(f => f.Url));
                 Assert.Equal(new[] { 18u, 22u }, video.FormatsData.Select(f => f.Itag));
             }
@@ -157,6 +159,23 @@ namespace Extractors.Tests
                 Assert.Equal(125u, video.Duration);
                 Assert.Equal(new[] { "sea", "waves", "beach" }, video.Tags);
                 Assert.Equal(new[] { 35u, 18u }, video.FormatsData.Select(f => f.Itag));
+            }
+        }
+
+        [Fact]
+        public void ExtractInfo_NullDuration_KeepsChannelAndStreams()
+        {
+            using (var web = new LocalWebServer())
+            {
+                web.Register("https://www.izlesene.com/video/live-cam/10204",
+                    "<html>\n<script>window._videoObj = {\"videoTitle\":\"Live cam\",\"duration\":null,\"channelName\":\"Coast\","
+                    + "\"media\":{\"level\":[{\"value\":\"360\",\"source\":\"https://v.izl.com/360.mp4\"}]}};</script>");
+
+                var video = Assert.Single(new IzleseneExtractor().ExtractInfo("https://www.izlesene.com/video/live-cam/10204").Items);
+
+                Assert.Equal(0u, video.Duration);
+                Assert.Equal("Coast", video.Author);
+                Assert.Equal("https://v.izl.com/360.mp4", Assert.Single(video.FormatsData).Url);
             }
         }
 

@@ -231,7 +231,7 @@ namespace Extractors {
                         {
                             // Null or non-object entries are skipped, so the album can end up with
                             // fewer items than trackinfo holds.
-                            if (obj3.Equals(null) || !(obj3 is Dictionary<string, object>))
+                            if (obj3 == null || !(obj3 is Dictionary<string, object>))
                             {
                                 continue;
                             }

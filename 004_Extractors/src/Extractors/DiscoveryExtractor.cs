@@ -395,7 +395,7 @@ namespace Extractors
                             //get chunk link
                             for (int d = position_chunkinfo; d < list.Length; d++)
                             {
-                                if (Regex.IsMatch(list[d], @"https?://[^\s]+"))
+                                if (!list[d].StartsWith("#") && Regex.IsMatch(list[d], @"https?://[^\s]+"))
                                 {
                                     hlscontainer.ChunksUrl = list[d];
                                     // Moves past the consumed URL so the next variant cannot pick

@@ -168,7 +168,7 @@ namespace Extractors
                 // Extract general video information
                 videoInfo.Title = Get(titlePage, "pageTitle\">", "</title>")
                     .Replace(" | Facebook", "").Replace(" Public Group", "");
-                videoInfo.PreviewUrl = Get(backgroundPage, "background-image: url(&#039;", ";");
+                videoInfo.PreviewUrl = Get(backgroundPage, "background-image: url(&#039;", "&#039;");
                 if (String.IsNullOrEmpty(videoInfo.PreviewUrl))
                 {
                     videoInfo.PreviewUrl = "https://graph.facebook.com/" + videoInfo.VideoId + "/picture";

@@ -125,7 +125,7 @@ namespace Extractors
                         info.PreviewUrl = value["posterURL"]?.ToString();
                     }
 
-                    if (value.ContainsKey("duration") && !value["duration"].Equals(null))
+                    if (value.ContainsKey("duration") && value["duration"] != null)
                     {
                         // The raw duration is divided by 1000 and floored, so 125999 becomes 125
                         // seconds; zero or negative values give 0.
