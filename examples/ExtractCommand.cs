@@ -20,7 +20,7 @@ namespace Examples
                 var item = Extract(url);
                 if (item == null)
                 {
-                    Console.Error.WriteLine("no extractor handles " + url);
+                    Console.Error.WriteLine("nothing was extracted from " + url);
                     return 1;
                 }
                 Console.WriteLine("Item: " + item.ItemTitle + " (" + item.Items.Count + ")");
@@ -46,7 +46,7 @@ namespace Examples
                 var item = Extract(url);
                 if (item == null || item.Items.Count == 0)
                 {
-                    Console.Error.WriteLine("no extractor handles " + url);
+                    Console.Error.WriteLine("nothing was extracted from " + url);
                     return 1;
                 }
                 var video = item.Items[0];
