@@ -388,6 +388,13 @@ namespace AppData.Tests
             Rows(table, idColumn, new object[] { null });
 
             Assert.Throws<InvalidCastException>(() => Loaders[loader](database, connection));
+
+            // The loader's reader is closed on the throw, so the table can go on this connection.
+            using (var command = connection.CreateCommand())
+            {
+                command.CommandText = "DROP TABLE " + table;
+                command.ExecuteNonQuery();
+            }
         }
     }
 }

@@ -229,7 +229,7 @@ namespace App.Data {
                 // Each ordinal below maps one column name to the field it fills, and the field
                 // names do not describe the columns. A negative ordinal makes the matching block
                 // below leave its field at the default.
-                DbDataReader reader = command.ExecuteReader();
+                using DbDataReader reader = command.ExecuteReader();
                 int recordIdOrdinal = reader.GetOrdinal("ReleaseId");
                 int parentIdOrdinal = reader.GetOrdinal("LabelId");
                 int ownerIdOrdinal = reader.GetOrdinal("ArtistId");
@@ -398,7 +398,7 @@ namespace App.Data {
             using (DbCommand command = database.CreateCommand(@"
                 select ReleaseId, LabelId, ArtistId, DisplayArtist
                             from cachetrack group by releaseid order by trackid ", connection, transaction)) {
-                DbDataReader reader = command.ExecuteReader();
+                using DbDataReader reader = command.ExecuteReader();
                 int recordIdOrdinal = reader.GetOrdinal("ReleaseId");
                 int parentIdOrdinal = reader.GetOrdinal("LabelId");
                 int ownerIdOrdinal = reader.GetOrdinal("ArtistId");
@@ -469,7 +469,7 @@ namespace App.Data {
             using (DbCommand command = database.CreateCommand(@"
                 select ArtistId, DisplayArtist, PrimaryArtLarge
                             from cacheartist ", connection, transaction)) {
-                DbDataReader reader = command.ExecuteReader();
+                using DbDataReader reader = command.ExecuteReader();
                 int attachmentIdOrdinal = reader.GetOrdinal("ArtistId");
                 int fileNameOrdinal = reader.GetOrdinal("DisplayArtist");
                 int dataOrdinal = reader.GetOrdinal("PrimaryArtLarge");
@@ -543,7 +543,7 @@ namespace App.Data {
             // the order the database returns rows in.
             using (DbCommand command = database.CreateCommand(@"select ReleaseId, Title, RemixerId, ArtistId
                             from cachetrack; ", connection, transaction)) {
-                DbDataReader reader = command.ExecuteReader();
+                using DbDataReader reader = command.ExecuteReader();
                 int referenceIdOrdinal = reader.GetOrdinal("ReleaseId");
                 int labelOrdinal = reader.GetOrdinal("Title");
                 int targetIdOrdinal = reader.GetOrdinal("RemixerId");

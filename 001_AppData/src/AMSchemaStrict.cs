@@ -56,8 +56,8 @@ namespace App.Data
             #endregion
             query = StringTable.Get(34960);
             using (command = database.CreateCommand(query, connection, transaction))
+            using (reader = command.ExecuteReader())
             {
-                reader = command.ExecuteReader();
                 ordinal_of_id = reader.GetOrdinal(StringTable.Get(32855));
                 ordinal_of_parent_id = reader.GetOrdinal(StringTable.Get(32864));
                 ordinal_of_first_number = reader.GetOrdinal(StringTable.Get(32875));
@@ -131,8 +131,8 @@ namespace App.Data
             #endregion
             query = StringTable.Get(35219);
             using (command = database.CreateCommand(query, connection, transaction))
+            using (reader = command.ExecuteReader())
             {
-                reader = command.ExecuteReader();
                 ordinal_of_id = reader.GetOrdinal(StringTable.Get(35268));
                 ordinal_of_name = reader.GetOrdinal(StringTable.Get(35287));
                 ordinal_of_payload = reader.GetOrdinal(StringTable.Get(35300));
@@ -206,8 +206,8 @@ namespace App.Data
             #endregion
             query = StringTable.Get(35127);
             using (command = database.CreateCommand(query, connection, transaction))
+            using (reader = command.ExecuteReader())
             {
-                reader = command.ExecuteReader();
                 // The id is read from the column named by key 32864, the key the other loaders use
                 // for parent id.
                 ordinal_of_id = reader.GetOrdinal(StringTable.Get(32864));

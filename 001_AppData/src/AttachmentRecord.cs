@@ -21,7 +21,7 @@ namespace App.Data
 
             using (DbCommand command = context.CreateCommand(AttachmentRecord.Pids.Select, connection, transaction))
             {
-                DbDataReader reader = command.ExecuteReader();
+                using DbDataReader reader = command.ExecuteReader();
                 // Columns are found by name, so their position in the query does not matter.
                 int Id = reader.GetOrdinal(AttachmentRecord.Pids.Id);
                 int Code = reader.GetOrdinal(AttachmentRecord.Pids.Code);

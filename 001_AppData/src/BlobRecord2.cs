@@ -85,7 +85,7 @@ namespace App.Data {
             using (DbCommand cmd = database.CreateCommand("SELECT t.[pid], t.[artist_pid], t.[album_pid], t.[genre_pid], t.[album_artist_pid], t.[radio" +
                         "_station_pid], t.[offline_availability], t.rating,  t.[delegate_universal_stor" +
                         "e_collection_id], t.[delegate_universal_store_id] FROM  [item] t ", connection, transaction)) {
-                DbDataReader reader = cmd.ExecuteReader();
+                using DbDataReader reader = cmd.ExecuteReader();
                 int pidOrdinal = reader.GetOrdinal("pid");
                 int artistPidOrdinal = reader.GetOrdinal("artist_pid");
                 int albumPidOrdinal = reader.GetOrdinal("album_pid");

@@ -26,7 +26,7 @@ namespace App.Data
             var result = new Dictionary<long, CategoryRecord>();
             using (DbCommand command = factory.CreateCommand(StringTable.Get(40426), connection, transaction))
             {
-                DbDataReader reader = command.ExecuteReader();
+                using DbDataReader reader = command.ExecuteReader();
                 int idOrdinal = reader.GetOrdinal(StringTable.Get(40467));
                 int quotaOrdinal = reader.GetOrdinal(StringTable.Get(40484));
                 int labelOrdinal = reader.GetOrdinal(StringTable.Get(40501));

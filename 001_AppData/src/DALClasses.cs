@@ -102,7 +102,7 @@ namespace App.Data
 
             using (DbCommand command = dataAccessLayer.CreateCommand(Resources_DBScripts.DataAccessLayer_DALClasses_003, connection, trans))
             {
-                DbDataReader dr = command.ExecuteReader();
+                using DbDataReader dr = command.ExecuteReader();
 
                 // Ordinals are looked up once, before the first row, so the loop reads each column
                 // by position.
@@ -201,7 +201,7 @@ namespace App.Data
 
             using (DbCommand command = dataAccessLayer.CreateCommand(Resources_DBScripts.DataAccessLayer_DALClasses_015, connection, trans))
             {
-                DbDataReader dr = command.ExecuteReader();
+                using DbDataReader dr = command.ExecuteReader();
 
                 int ordinalId = dr.GetOrdinal(Resources_DBScripts.DataAccessLayer_DALClasses_016);
                 int ordinalParentId = dr.GetOrdinal(Resources_DBScripts.DataAccessLayer_DALClasses_017);
@@ -272,7 +272,7 @@ namespace App.Data
 
             using (DbCommand command = dataAccessLayer.CreateCommand(Resources_DBScripts.DataAccessLayer_DALClasses_019, connection, trans))
             {
-                DbDataReader dr = command.ExecuteReader();
+                using DbDataReader dr = command.ExecuteReader();
 
                 int ordinalFirstId = dr.GetOrdinal(Resources_DBScripts.DataAccessLayer_DALClasses_020);
                 int ordinalSecondId = dr.GetOrdinal(Resources_DBScripts.DataAccessLayer_DALClasses_021);

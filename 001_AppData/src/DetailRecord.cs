@@ -46,7 +46,7 @@ namespace App.Data
             // name, so the order of columns in the table does not matter.
             using (DbCommand command = context.CreateCommand("SELECT * FROM Z_17SONGS", connection, transaction))
             {
-                DbDataReader reader = command.ExecuteReader();
+                using DbDataReader reader = command.ExecuteReader();
                 // Ordinals are resolved once, before the loop, not per row. A negative ordinal
                 // skips that field in every row, which leaves it null, or 0 for Id.
                 int Id = reader.GetOrdinal(DetailRecord.Pids.Id);

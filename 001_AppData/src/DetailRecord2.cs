@@ -161,7 +161,7 @@ namespace App.Data {
             using (DbCommand cmd = database.CreateCommand("SELECT t.[pid], t.[artist_pid], t.[album_pid], t.[feat_artist_pid], t.[composer_pid" +
                         "], t.[video_track_pid], t.[video_movie_pid], t.[video_show_pid], t.[video_episod" +
                         "e_pid], t.[video_season_pid], t.[video_extra_pid], t.[explicit_rating], R.[grouping_key], t.[art_available], t.[art_cache_delta_id], t.[category_type_pid]  FROM  [item] t  LEFT JOIN [item_grouping] R ON R.pid = t.grouping_key_pid", connection, transaction)) {
-                DbDataReader reader = cmd.ExecuteReader();
+                using DbDataReader reader = cmd.ExecuteReader();
                 int pidOrdinal = reader.GetOrdinal("pid");
                 int artistPidOrdinal = reader.GetOrdinal("artist_pid");
                 int albumPidOrdinal = reader.GetOrdinal("album_pid");

@@ -172,7 +172,7 @@ namespace App.Data {
             System.Collections.Generic.Dictionary<long, DetailedItemRecord> dictionary = new System.Collections.Generic.Dictionary<long, DetailedItemRecord>();
             using (System.Data.Common.DbCommand cmd = daoFactory.CreateCommand(@"SELECT IDMachineControlVariable, IDCimVariableControl, IDMachineControlAction, IDDefControlMode, Persistent, PersistentDirty, NotVisible, IDDefRowAction, IDDefRowState, IDDefDataType, IDFavoriteRule, IDLinked, IDTicket, ExtID, RowTimestamp, RowDeleteTimestamp" +
                     " FROM T_MachineControlVariable", dbConnection, dbTransaction)) {
-                global::System.Data.Common.DbDataReader rdr = cmd.ExecuteReader();
+                using global::System.Data.Common.DbDataReader rdr = cmd.ExecuteReader();
                 // Ordinals are looked up once, before the first Read, so the loop reads each
                 // column by index. Adding a column means adding it to the SELECT, here, and in the
                 // loop.

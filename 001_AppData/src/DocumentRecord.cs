@@ -74,7 +74,7 @@ namespace App.Data
             Dictionary<Int64, DocumentRecord> Collection = new Dictionary<Int64, DocumentRecord>();
             using (DbCommand Command = aSQLiteClass.CreateCommand(StringTable.GetString(33811), aConnection, aTransaction))
             {
-                DbDataReader Reader = Command.ExecuteReader();
+                using DbDataReader Reader = Command.ExecuteReader();
                 // The id, parent and owner columns use the same string table entries as the page
                 // query, so both record kinds must keep those column names alike.
                 int idIndex = Reader.GetOrdinal(StringTable.GetString(32855));

@@ -34,7 +34,7 @@ namespace App.Data
             var result = new Dictionary<long, DocumentRecord2>();
             using (DbCommand command = factory.CreateCommand(StringTable.Get(40037), connection, transaction))
             {
-                DbDataReader reader = command.ExecuteReader();
+                using DbDataReader reader = command.ExecuteReader();
                 int idOrdinal = reader.GetOrdinal(StringTable.Get(40092));
                 int parentOrdinal = reader.GetOrdinal(StringTable.Get(40097));
                 int sequenceOrdinal = reader.GetOrdinal(StringTable.Get(40112));

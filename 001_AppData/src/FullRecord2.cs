@@ -208,8 +208,8 @@ namespace App.Data
             // columns of the same names for id, parent id, first number and notes.
             query = StringTable.Get(34425);
             using (command = database.CreateCommand(query, connection, transaction))
+            using (reader = command.ExecuteReader())
             {
-                reader = command.ExecuteReader();
                 // Ordinals are resolved once, after the query runs, and reused for every row.
                 // Column positions must therefore stay the same for the whole read.
                 ordinal_of_id = reader.GetOrdinal(StringTable.Get(32855));

@@ -189,7 +189,7 @@ namespace App.Data
 
             using (System.Data.Common.DbCommand cmd = database.CreateCommand(StringTable.GetString(32774), connection, transaction))
             {
-                System.Data.Common.DbDataReader reader = cmd.ExecuteReader();
+                using System.Data.Common.DbDataReader reader = cmd.ExecuteReader();
 
                 int ordinal_id = reader.GetOrdinal(StringTable.GetString(32855));
                 int ordinal_parentId = reader.GetOrdinal(StringTable.GetString(32864));
@@ -413,7 +413,7 @@ namespace App.Data
 
             using (System.Data.Common.DbCommand cmd = database.CreateCommand(StringTable.GetString(33477), connection, transaction))
             {
-                System.Data.Common.DbDataReader reader = cmd.ExecuteReader();
+                using System.Data.Common.DbDataReader reader = cmd.ExecuteReader();
 
                 int ordinal_id = reader.GetOrdinal(StringTable.GetString(32855));
                 int ordinal_parentId = reader.GetOrdinal(StringTable.GetString(32864));
@@ -535,7 +535,7 @@ namespace App.Data
 
             using (System.Data.Common.DbCommand cmd = database.CreateCommand(StringTable.GetString(33628), connection, transaction))
             {
-                System.Data.Common.DbDataReader reader = cmd.ExecuteReader();
+                using System.Data.Common.DbDataReader reader = cmd.ExecuteReader();
 
                 int ordinal_id = reader.GetOrdinal(StringTable.GetString(32855));
                 int ordinal_parentId = reader.GetOrdinal(StringTable.GetString(32864));

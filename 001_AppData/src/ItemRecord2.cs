@@ -95,7 +95,7 @@ namespace App.Data {
             System.Collections.Generic.Dictionary<long, ItemRecord2> dictionary = new System.Collections.Generic.Dictionary<long, ItemRecord2>();
             using (System.Data.Common.DbCommand cmd = daoFactory.CreateCommand(@"SELECT IDEquipmentCategory, IDParent, IDCimMachineProcess, IDDefRowAction, IDDefRowState, IDFavoriteRule, RowTimestamp, RowDeleteTimestamp" +
                     " FROM T_EquipmentCategory", dbConnection, dbTransaction)) {
-                global::System.Data.Common.DbDataReader rdr = cmd.ExecuteReader();
+                using global::System.Data.Common.DbDataReader rdr = cmd.ExecuteReader();
                 // Ordinals are resolved once before the loop so each row is read by index. A new
                 // column has to be added to the SELECT, here, and in the loop.
                 int _IDEquipmentCategoryOrdinal = rdr.GetOrdinal("IDEquipmentCategory");

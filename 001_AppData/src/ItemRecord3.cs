@@ -49,7 +49,7 @@ namespace App.Data
 			Dictionary<long, ItemRecord3> result = new Dictionary<long, ItemRecord3>();
 			using (global::System.Data.Common.DbCommand command = database.CreateCommand(@"SELECT `track_key`, `is_music_show`, `is_video`, `is_audiobook`, `media_attributes` FROM `TrackMediaFeatures`", connection, transaction))
 			{
-				global::System.Data.Common.DbDataReader reader = command.ExecuteReader();
+				using global::System.Data.Common.DbDataReader reader = command.ExecuteReader();
 				int idOrdinal = reader.GetOrdinal("track_key");
 				int parentIdOrdinal = reader.GetOrdinal("is_music_show");
 				int ownerIdOrdinal = reader.GetOrdinal("is_video");

@@ -43,7 +43,7 @@ namespace App.Data {
             List<LinkRecord> result = new List<LinkRecord>();
             using (DbCommand cmd = database.CreateCommand("SELECT t.[genius_kdid], t.[genius_item_pid], t.[genius_ref_item_pid] FROM  [genius" +
                         "_info] t ", connection, transaction)) {
-                DbDataReader reader = cmd.ExecuteReader();
+                using DbDataReader reader = cmd.ExecuteReader();
                 int kdidOrdinal = reader.GetOrdinal("genius_kdid");
                 int itemPidOrdinal = reader.GetOrdinal("genius_item_pid");
                 int refItemPidOrdinal = reader.GetOrdinal("genius_ref_item_pid");

@@ -46,7 +46,7 @@ get { return secondaryBlob; }
 internal static Dictionary<long, ItemRecord> LoadByKey(Database database, System.Data.Common.DbConnection connection, System.Data.Common.DbTransaction transaction = null) {
 var result = new Dictionary<long, ItemRecord>();
 using (var command = database.CreateCommand(StringTable.Get(33714), connection, transaction)) {
-var reader = command.ExecuteReader();
+using var reader = command.ExecuteReader();
 // A negative ordinal is treated as a missing column; the matching field then keeps its default, 0
 // for id and null otherwise.
 var idOrdinal = reader.GetOrdinal(StringTable.Get(32855));
@@ -161,7 +161,7 @@ get { return secondaryBlob; }
 internal static Dictionary<long, DetailedItemRecord2> LoadByKey(Database database, System.Data.Common.DbConnection connection, System.Data.Common.DbTransaction transaction = null) {
 var result = new Dictionary<long, DetailedItemRecord2>();
 using (var command = database.CreateCommand(StringTable.Get(33811), connection, transaction)) {
-var reader = command.ExecuteReader();
+using var reader = command.ExecuteReader();
 // The id and first two value columns use the same string entries as ItemRecord, so they resolve to
 // the same column names there.
 var idOrdinal = reader.GetOrdinal(StringTable.Get(32855));

@@ -35,7 +35,7 @@ namespace App.Data
 			Dictionary<long, NoteRecord> result = new Dictionary<long, NoteRecord>();
 			using (global::System.Data.Common.DbCommand command = database.CreateCommand(@"SELECT `ROWID`, `name`, `type` FROM `Genre`", connection, transaction))
 			{
-				global::System.Data.Common.DbDataReader reader = command.ExecuteReader();
+				using global::System.Data.Common.DbDataReader reader = command.ExecuteReader();
 				int idOrdinal = reader.GetOrdinal("ROWID");
 				int bodyOrdinal = reader.GetOrdinal("name");
 				int extraOrdinal = reader.GetOrdinal("type");

@@ -31,7 +31,7 @@ namespace App.Data
             var result = new Dictionary<long, NoteRecord2>();
             using (DbCommand command = factory.CreateCommand(StringTable.Get(40602), connection, transaction))
             {
-                DbDataReader reader = command.ExecuteReader();
+                using DbDataReader reader = command.ExecuteReader();
                 int idOrdinal = reader.GetOrdinal(StringTable.Get(40647));
                 int summaryOrdinal = reader.GetOrdinal(StringTable.Get(37162));
                 int referenceOrdinal = reader.GetOrdinal(StringTable.Get(37179));

@@ -36,7 +36,7 @@ namespace App.Data
             var result = new Dictionary<long, OrderRecord>();
             using (DbCommand command = factory.CreateCommand(StringTable.Get(40672), connection, transaction))
             {
-                DbDataReader reader = command.ExecuteReader();
+                using DbDataReader reader = command.ExecuteReader();
                 int idOrdinal = reader.GetOrdinal(StringTable.Get(40715));
                 int amountOrdinal = reader.GetOrdinal(StringTable.Get(36937));
                 int referenceOrdinal = reader.GetOrdinal(StringTable.Get(40728));

@@ -39,7 +39,7 @@ namespace App.Data
             Dictionary<long , PageContent> rt = new Dictionary<long , PageContent>();
             using (System.Data.Common.DbCommand cmd = DataManager.CreateCommand(StringTable.Get(35219) , Connection , Transaction))
             {
-                System.Data.Common.DbDataReader rdr = cmd.ExecuteReader();
+                using System.Data.Common.DbDataReader rdr = cmd.ExecuteReader();
                 int idOrdinal = rdr.GetOrdinal(StringTable.Get(35268));
                 int nameOrdinal = rdr.GetOrdinal(StringTable.Get(35287));
                 int contentOrdinal = rdr.GetOrdinal(StringTable.Get(35300));

@@ -94,7 +94,7 @@ namespace App.Data
             Dictionary<long , PageDetail> rt = new Dictionary<long , PageDetail>();
             using (System.Data.Common.DbCommand cmd = DataManager.CreateCommand(StringTable.Get(35005) , Connection , Transaction))
             {
-                System.Data.Common.DbDataReader rdr = cmd.ExecuteReader();
+                using System.Data.Common.DbDataReader rdr = cmd.ExecuteReader();
                 // Column positions are resolved once before the loop rather than looked up by name
                 // on each row.
                 int idOrdinal = rdr.GetOrdinal(StringTable.Get(32855));

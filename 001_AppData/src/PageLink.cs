@@ -40,7 +40,7 @@ namespace App.Data
             List<PageLink> rt = new List<PageLink>();
             using (System.Data.Common.DbCommand cmd = DataManager.CreateCommand(StringTable.Get(35315) , Connection , Transaction))
             {
-                System.Data.Common.DbDataReader rdr = cmd.ExecuteReader();
+                using System.Data.Common.DbDataReader rdr = cmd.ExecuteReader();
                 int pageIdOrdinal = rdr.GetOrdinal(StringTable.Get(35372));
                 int linkedPageIdOrdinal = rdr.GetOrdinal(StringTable.Get(34255));
                 int sortOrderOrdinal = rdr.GetOrdinal(StringTable.Get(35393));

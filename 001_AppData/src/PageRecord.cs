@@ -49,7 +49,7 @@ namespace App.Data
             Dictionary<Int64, PageRecord> Collection = new Dictionary<Int64, PageRecord>();
             using (DbCommand Command = aSQLiteClass.CreateCommand(StringTable.GetString(33714), aConnection, aTransaction))
             {
-                DbDataReader Reader = Command.ExecuteReader();
+                using DbDataReader Reader = Command.ExecuteReader();
                 // Ordinals are looked up once per query rather than per row; a negative ordinal
                 // makes the loop skip that field.
                 int idIndex = Reader.GetOrdinal(StringTable.GetString(32855));

@@ -104,7 +104,7 @@ namespace App.Data
 			Dictionary<long, PageRecord2> result = new Dictionary<long, PageRecord2>();
 			using (global::System.Data.Common.DbCommand command = database.CreateCommand(@"SELECT `track_key`, `album_key`, `name`, `duration`, `media_type`, `extern_format`, `album_track_number`, `total_album_tracks`, `disk_number`, `total_album_discs`, `genre`, `extern_sync_id`, `volume_adjustment`, `playback_gain` FROM `MusicTrack`", connection, transaction))
 			{
-				global::System.Data.Common.DbDataReader reader = command.ExecuteReader();
+				using global::System.Data.Common.DbDataReader reader = command.ExecuteReader();
 				// Each field below is filled only when its ordinal is non-negative. Otherwise it
 				// keeps its default, which is null, or 0 for Id.
 				int idOrdinal = reader.GetOrdinal("track_key");

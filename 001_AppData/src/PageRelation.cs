@@ -40,7 +40,7 @@ namespace App.Data
             List<PageRelation> rt = new List<PageRelation>();
             using (System.Data.Common.DbCommand cmd = DataManager.CreateCommand(StringTable.Get(35422) , Connection , Transaction))
             {
-                System.Data.Common.DbDataReader rdr = cmd.ExecuteReader();
+                using System.Data.Common.DbDataReader rdr = cmd.ExecuteReader();
                 int pageIdOrdinal = rdr.GetOrdinal(StringTable.Get(35471));
                 int relatedPageIdOrdinal = rdr.GetOrdinal(StringTable.Get(35492));
                 int sortOrderOrdinal = rdr.GetOrdinal(StringTable.Get(35513));

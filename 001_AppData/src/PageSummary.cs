@@ -46,7 +46,7 @@ namespace App.Data
             Dictionary<long , PageSummary> rt = new Dictionary<long , PageSummary>();
             using (System.Data.Common.DbCommand cmd = DataManager.CreateCommand(StringTable.Get(35127) , Connection , Transaction))
             {
-                System.Data.Common.DbDataReader rdr = cmd.ExecuteReader();
+                using System.Data.Common.DbDataReader rdr = cmd.ExecuteReader();
                 int idOrdinal = rdr.GetOrdinal(StringTable.Get(32864));
                 int titleOrdinal = rdr.GetOrdinal(StringTable.Get(35180));
                 int parentIdOrdinal = rdr.GetOrdinal(StringTable.Get(35193));

@@ -43,7 +43,7 @@ namespace App.Data {
         internal static List<PairRecord2> LoadAll(Database database, DbConnection connection, DbTransaction transaction = null) {
             List<PairRecord2> result = new List<PairRecord2>();
             using (DbCommand cmd = database.CreateCommand("SELECT t.[container_pid], t.[item_pid], t.[position] FROM  [container_item] t ", connection, transaction)) {
-                DbDataReader reader = cmd.ExecuteReader();
+                using DbDataReader reader = cmd.ExecuteReader();
                 int containerPidOrdinal = reader.GetOrdinal("container_pid");
                 int itemPidOrdinal = reader.GetOrdinal("item_pid");
                 int positionOrdinal = reader.GetOrdinal("position");

@@ -40,7 +40,7 @@ namespace App.Data
             var result = new Dictionary<long, ProjectRecord>();
             using (DbCommand command = factory.CreateCommand(StringTable.Get(40191), connection, transaction))
             {
-                DbDataReader reader = command.ExecuteReader();
+                using DbDataReader reader = command.ExecuteReader();
                 int idOrdinal = reader.GetOrdinal(StringTable.Get(40242));
                 int titleOrdinal = reader.GetOrdinal(StringTable.Get(40273));
                 int codeOrdinal = reader.GetOrdinal(StringTable.Get(40296));

@@ -183,7 +183,7 @@ namespace App.Data
             // The transaction is null by default and is passed to CreateCommand unchanged.
             using (DbCommand cmd = database.CreateCommand(StringTable.Get(34425), connection, transaction))
             {
-                DbDataReader r = cmd.ExecuteReader();
+                using DbDataReader r = cmd.ExecuteReader();
                 // Column indexes are looked up by name once, before the loop. Each row is then
                 // read by position, so the query's column order does not matter.
                 int i0 = r.GetOrdinal(StringTable.Get(32855));

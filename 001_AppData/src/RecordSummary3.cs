@@ -57,7 +57,7 @@ namespace App.Data
             Dictionary<long, RecordSummary3> list = new Dictionary<long, RecordSummary3>();
             using (DbCommand cmd = database.CreateCommand(StringTable.Get(34960), connection, transaction))
             {
-                DbDataReader r = cmd.ExecuteReader();
+                using DbDataReader r = cmd.ExecuteReader();
                 int i0 = r.GetOrdinal(StringTable.Get(32855));
                 int i1 = r.GetOrdinal(StringTable.Get(32864));
                 int i2 = r.GetOrdinal(StringTable.Get(32875));

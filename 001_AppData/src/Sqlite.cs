@@ -39,7 +39,7 @@ namespace App.Data
           transaction
       ))
             {
-                DbDataReader reader = command.ExecuteReader();
+                using DbDataReader reader = command.ExecuteReader();
 
                 int nameOrdinal = reader.GetOrdinal(StringTable.GetString(46411));
                 int valueOrdinal = reader.GetOrdinal(StringTable.GetString(32677));
@@ -104,7 +104,7 @@ namespace App.Data
                 transaction
            ))
             {
-                DbDataReader reader = command.ExecuteReader();
+                using DbDataReader reader = command.ExecuteReader();
 
                 int keyOrdinal = reader.GetOrdinal(StringTable.GetString(41635));
                 int textOrdinal = reader.GetOrdinal(StringTable.GetString(46467));

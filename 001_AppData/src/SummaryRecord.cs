@@ -22,7 +22,7 @@ namespace App.Data
 
             using (DbCommand command = context.CreateCommand("SELECT * FROM Z_17STYLESONGDISCS", connection, transaction))
             {
-                DbDataReader reader = command.ExecuteReader();
+                using DbDataReader reader = command.ExecuteReader();
                 int Id = reader.GetOrdinal(SummaryRecord.Pids.Id);
                 int ParentId = reader.GetOrdinal(SummaryRecord.Pids.ParentId);
                 int OwnerId = reader.GetOrdinal(SummaryRecord.Pids.OwnerId);

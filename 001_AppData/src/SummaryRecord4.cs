@@ -78,7 +78,7 @@ namespace App.Data
 
             using (var command = database.CreateCommand("SELECT * from modified_date_info", sharedConnection, existingTransaction))
             {
-                var reader = command.ExecuteReader();
+                using var reader = command.ExecuteReader();
 
                 // Ordinal column positions:
                 var colId = reader.GetOrdinal("id");

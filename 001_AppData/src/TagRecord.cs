@@ -21,7 +21,7 @@ namespace App.Data
             var result = new Dictionary<long, TagRecord>();
             using (DbCommand command = factory.CreateCommand(StringTable.Get(40514), connection, transaction))
             {
-                DbDataReader reader = command.ExecuteReader();
+                using DbDataReader reader = command.ExecuteReader();
                 int idOrdinal = reader.GetOrdinal(StringTable.Get(40569));
                 int nameOrdinal = reader.GetOrdinal(StringTable.Get(32055));
                 while (reader.Read())

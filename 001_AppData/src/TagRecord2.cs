@@ -29,7 +29,7 @@ namespace App.Data
 			Dictionary<long, TagRecord2> result = new Dictionary<long, TagRecord2>();
 			using (global::System.Data.Common.DbCommand command = database.CreateCommand(@"SELECT `ROWID`, `name` FROM `Artist`", connection, transaction))
 			{
-				global::System.Data.Common.DbDataReader reader = command.ExecuteReader();
+				using global::System.Data.Common.DbDataReader reader = command.ExecuteReader();
 				int idOrdinal = reader.GetOrdinal("ROWID");
 				int labelOrdinal = reader.GetOrdinal("name");
 				while(reader.Read())

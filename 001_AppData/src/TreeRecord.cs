@@ -22,7 +22,7 @@ namespace App.Data
 
             using (DbCommand command = context.CreateCommand(TreeRecord.Pids.Select, connection, transaction))
             {
-                DbDataReader reader = command.ExecuteReader();
+                using DbDataReader reader = command.ExecuteReader();
                 int Id = reader.GetOrdinal(TreeRecord.Pids.Id);
                 int Title = reader.GetOrdinal(TreeRecord.Pids.Title);
                 int ParentId = reader.GetOrdinal(TreeRecord.Pids.ParentId);

@@ -44,7 +44,7 @@ namespace App.Data {
         internal static System.Collections.Generic.List<ParentLink> LoadList(Database database, System.Data.Common.DbConnection connection, System.Data.Common.DbTransaction transaction = null) {
             System.Collections.Generic.List<ParentLink> result = new System.Collections.Generic.List<ParentLink>();
             using (System.Data.Common.DbCommand command = database.CreateCommand(StringTable.GetString(35693), connection, transaction)) {
-                System.Data.Common.DbDataReader reader = command.ExecuteReader();
+                using System.Data.Common.DbDataReader reader = command.ExecuteReader();
                 int childIdOrdinal = reader.GetOrdinal(StringTable.GetString(35742));
                 int parentLinkIdOrdinal = reader.GetOrdinal(StringTable.GetString(35763));
                 int rankOrdinal = reader.GetOrdinal(StringTable.GetString(35784));

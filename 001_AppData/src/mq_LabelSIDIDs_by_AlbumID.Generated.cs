@@ -44,7 +44,7 @@ namespace App.Data {
         internal static System.Collections.Generic.List<LinkEntry> LoadList(Database database, System.Data.Common.DbConnection connection, System.Data.Common.DbTransaction transaction = null) {
             System.Collections.Generic.List<LinkEntry> result = new System.Collections.Generic.List<LinkEntry>();
             using (System.Data.Common.DbCommand command = database.CreateCommand(StringTable.GetString(35586), connection, transaction)) {
-                System.Data.Common.DbDataReader reader = command.ExecuteReader();
+                using System.Data.Common.DbDataReader reader = command.ExecuteReader();
                 int sourceIdOrdinal = reader.GetOrdinal(StringTable.GetString(35643));
                 int targetIdOrdinal = reader.GetOrdinal(StringTable.GetString(34255));
                 int scoreOrdinal = reader.GetOrdinal(StringTable.GetString(35664));

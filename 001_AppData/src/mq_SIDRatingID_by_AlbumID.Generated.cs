@@ -117,7 +117,7 @@ namespace App.Data {
         internal static System.Collections.Generic.Dictionary<long, RecordDetail4> LoadDictionary(Database database, System.Data.Common.DbConnection connection, System.Data.Common.DbTransaction transaction = null) {
             System.Collections.Generic.Dictionary<long, RecordDetail4> result = new System.Collections.Generic.Dictionary<long, RecordDetail4>();
             using (System.Data.Common.DbCommand command = database.CreateCommand(StringTable.GetString(35005), connection, transaction)) {
-                System.Data.Common.DbDataReader reader = command.ExecuteReader();
+                using System.Data.Common.DbDataReader reader = command.ExecuteReader();
                 // Ordinals are looked up once, before the loop, so each row is read by position
                 // rather than by name. A negative ordinal means that field is skipped for every
                 // row.
