@@ -274,11 +274,11 @@ namespace AppData.Tests
         [Fact]
         public void CacheTablesJoinAndGroupByRelease()
         {
-            Rows("cachetrack", "ReleaseId, TrackPosition, trackid, LabelId, ArtistId, DisplayArtist, Title, RemixerId, ConductorId, AlbumPrimaryArtLarge, AlbumSecondaryArtSmall",
-                new object[] { 100L, "1", 1L, 7L, 8L, "Band", "One", 9L, 10L, Blob, null },
-                new object[] { 100L, "2", 2L, 7L, 8L, "Band", "Two", 9L, 10L, Blob, null },
-                new object[] { 200L, "1", 3L, null, 8L, "Band", "Solo", null, null, null, Blob },
-                new object[] { 300L, "9", 4L, 7L, null, null, "Alone", null, null, null, null });
+            Rows("cachetrack", "ReleaseId, TrackPosition, trackid, LabelId, ArtistId, DisplayArtist, Title, RemixerId, ConductorId, AlbumPrimaryArtLarge, AlbumSecondaryArtSmall, KnownLastDigit",
+                new object[] { 100L, "1", 1L, 7L, 8L, "Band", "One", 9L, 10L, Blob, null, "4" },
+                new object[] { 100L, "2", 2L, 7L, 8L, "Band", "Two", 9L, 10L, Blob, null, "4" },
+                new object[] { 200L, "1", 3L, null, 8L, "Band", "Solo", null, null, null, Blob, null },
+                new object[] { 300L, "9", 4L, 7L, null, null, "Alone", null, null, null, null, null });
             Rows("apitrack", "ReleaseId, TrackPosition, AlbumPosition, TrackCount, KnownLastDigit, EditorialReleaseDate, GlobalReleaseDate, Version",
                 new object[] { 100L, "1", 1L, 2.0, 3.0, 2.5, "2001", "v1" },
                 new object[] { 100L, "2", 1L, 2.0, 3.0, 2.5, "2001", "v2" },
@@ -292,7 +292,7 @@ namespace AppData.Tests
             Assert.Equal("v" + detail.Summary, detail.Author);
             Assert.Equal(new long?[] { 7, 8, 9, 10, 1 }, new[] { detail.ParentId, detail.OwnerId, detail.SourceId, detail.TargetId, detail.RevisionId });
             Assert.Equal(new double?[] { 2.0, 3.0, 2.5 }, new[] { detail.Score, detail.Weight, detail.Ratio });
-            Assert.Null(detail.Notes);
+            Assert.Equal("4", detail.Notes);
             Assert.Equal("2001", detail.Title);
             Assert.Equal(Blob, detail.Thumbnail);
             Assert.Null(detail.Preview);

@@ -243,14 +243,14 @@ namespace App.Data {
                 int archiveIdOrdinal = reader.GetOrdinal("PerformerFeatured1Id");
                 int revisionIdOrdinal = reader.GetOrdinal("AlbumPosition");
                 int scoreOrdinal = reader.GetOrdinal("TrackCount");
-                // weight and notes look up the same name, so both fields read the one column that
-                // GetOrdinal returns for KnownLastDigit.
+                // The select names KnownLastDigit twice. GetOrdinal gives the first, at.KnownLastDigit,
+                // which weight reads; notes reads ct.KnownLastDigit, the column after Version.
                 int weightOrdinal = reader.GetOrdinal("KnownLastDigit");
                 int ratioOrdinal = reader.GetOrdinal("EditorialReleaseDate");
                 int titleOrdinal = reader.GetOrdinal("GlobalReleaseDate");
                 int summaryOrdinal = reader.GetOrdinal("TrackPosition");
                 int authorOrdinal = reader.GetOrdinal("Version");
-                int notesOrdinal = reader.GetOrdinal("KnownLastDigit");
+                int notesOrdinal = authorOrdinal + 1;
                 int thumbnailOrdinal = reader.GetOrdinal("AlbumPrimaryArtLarge");
                 int contentOrdinal = reader.GetOrdinal("AlbumPrimaryArtSmall");
                 int signatureOrdinal = reader.GetOrdinal("AlbumPrimaryArtTiny");

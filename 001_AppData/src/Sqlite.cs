@@ -22,8 +22,8 @@ namespace App.Data
         internal string Value { get { return value; } }
 
         /// <summary>
-        /// Builds a map keyed by name from every row. A later row with the same name replaces the
-        /// earlier one.
+        /// Builds a map keyed by name from every row that has a name. A later row with the same
+        /// name replaces the earlier one.
         /// </summary>
         internal static Dictionary<string, LookupRecord> LoadByName(
            CommandFactory2 factory,
@@ -61,7 +61,11 @@ namespace App.Data
                         record.value = reader.IsDBNull(valueOrdinal) ? null : reader.GetValue(valueOrdinal) as string;
                     }
 
-                    result[record.name] = record;
+                    // A row with a null name has no key to go under, so it is left out.
+                    if (record.name != null)
+                    {
+                        result[record.name] = record;
+                    }
                 }
 
             }
