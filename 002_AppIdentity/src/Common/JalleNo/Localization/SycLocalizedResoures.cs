@@ -913,7 +913,7 @@ namespace Common.JalleNo.Localization
                 // The final argument false opens the key read-only. Reading HKLM this way does not
                 // need the rights that writing would. The path names the WOW6432Node branch
                 // explicitly.
-                var settingsGuiKey = RegistryHelper.SafeOpenSubKey(
+                using var settingsGuiKey = RegistryHelper.SafeOpenSubKey(
                     Registry.LocalMachine,
                     @"SOFTWARE\WOW6432Node\Efficient Software\Syc",
                     false);
