@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using DriverInstall;
 using Xunit;
 
@@ -60,6 +61,28 @@ namespace DriverInstall.Tests
 
             Assert.Equal(exists, Directory.Exists(Path.Combine(_cacheDir, "sub")));
             Assert.False(File.Exists(Path.Combine(_cacheDir, "Bonjour64.msi")));
+        }
+
+        [Theory]
+        [InlineData("InstallDriversAsAdmin")]
+        [InlineData("InstallDriver")]
+        public void AFailedLaunchReportsTheInstallErrorAndStillEndsTheStep(string step)
+        {
+            // Neither cmd.exe nor msiexec.exe can be launched here, so the step fails at Process.Start
+            var errors = new List<InstallError> { new InstallError("download", "d"), new InstallError("install", "i") };
+            var installer = new DriverInstaller(new InstallSettings { DriversInstallCacheDir = _cacheDir, LoadedDriverName = "LoadedDriver", ErrorsHolder = errors });
+            var reported = new List<string>();
+            installer.Completed += (list, ex, isFailed, isCompleted) => reported.Add(list[0].Title + " " + isFailed + " " + isCompleted);
+            installer.ProcessFinished += ok => reported.Add("finished");
+            installer.InstalledFile += name => reported.Add("installed");
+            MethodInfo method = typeof(DriverInstaller).GetMethod(step, BindingFlags.NonPublic | BindingFlags.Instance);
+            var stepDone = (ManualResetEvent)typeof(DriverInstaller).GetField("m_DriversInstallingEvent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(installer);
+
+            method.Invoke(installer, step == "InstallDriver" ? new object[] { Path.Combine(_cacheDir, "Bonjour64.msi"), true, true } : new object[0]);
+
+            Assert.Equal(new[] { "install True False" }, reported);
+            // InstallDrivers waits on this event before it goes on to the next package
+            Assert.True(stepDone.WaitOne(0));
         }
     }
 }

@@ -121,11 +121,11 @@ namespace DriverInstall
             }
             finally
             {
-                // The event is set only on success, so after a failure InstallDrivers keeps
-                // waiting on it and the completion path is never reached.
+                // The event is set after a failure too, so InstallDrivers goes on once the
+                // failure has been reported; only a success raises ProcessFinished.
+                this.m_DriversInstallingEvent.Set();
                 if (success)
                 {
-                    this.m_DriversInstallingEvent.Set();
                     this.OnProcessFinished(true);
                 }
 
@@ -204,8 +204,8 @@ namespace DriverInstall
                 }
                 catch (Exception ex)
                 {
-                    // Clearing success here keeps the finally block from setting the event, so a
-                    // failed package also leaves the waiting loop blocked.
+                    // Clearing success here keeps the finally block from raising InstalledFile; the
+                    // event is still set, so the waiting loop goes on to the next package.
                     success = false;
                     this.RaiseCompleted(new List<InstallError> { Settings.ErrorsHolder[1] }, ex, true, false);
                     return false;
@@ -215,8 +215,8 @@ namespace DriverInstall
                     if (success)
                     {
                         this.OnInstalledFile(Path.GetFileName(filePath));
-                        bool rValue = this.m_DriversInstallingEvent.Set();
                     }
+                    bool rValue = this.m_DriversInstallingEvent.Set();
 
                     if (process != null)
                     {
