@@ -435,7 +435,7 @@ namespace DriversInstaller
                 // thread.
                 String msg = (message.Contains(@"&amp;#91;")) ? "Extracting" : message;
                 //update message
-                statusText.Text = String.Format(msg + Common.JalleNo.Localization.SycLocalizedResoures.Current.DiContentMsiInstallStarted);
+                statusText.Text = String.Format("{0}{1}", msg, Common.JalleNo.Localization.SycLocalizedResoures.Current.DiContentMsiInstallStarted);
             });
         }
 
@@ -451,7 +451,7 @@ namespace DriversInstaller
                 // events produce the same text for the same input.
                 String msg = (message.Contains(@"&amp;#91;")) ? "Extracting" : message;
                 //update message
-                statusText.Text = String.Format(msg + Common.JalleNo.Localization.SycLocalizedResoures.Current.DiContentMsiInstallFinished);
+                statusText.Text = String.Format("{0}{1}", msg, Common.JalleNo.Localization.SycLocalizedResoures.Current.DiContentMsiInstallFinished);
             });
         }
 
