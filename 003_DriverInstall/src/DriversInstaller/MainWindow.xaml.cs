@@ -139,10 +139,9 @@ namespace DriversInstaller
             {
                 // Only an installation that is still running asks for confirmation. If the user
                 // answers Yes, the installation is cancelled and the window goes on closing. If
-                // the user answers No, the close is called off. This assumes the manager was
-                // already created by StartUp, which runs later on a worker thread. A close before
-                // that happens meets a null manager.
-                if (ItunesInstallationManager.IsInProcess())
+                // the user answers No, the close is called off. StartUp creates the manager later
+                // on a worker thread; a close before that has nothing to cancel and goes on.
+                if (ItunesInstallationManager != null && ItunesInstallationManager.IsInProcess())
                 {
                     if (MessageBox.Show(SycLocalizedResoures.Current.DiCancelConfirmation, string.Empty, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
                     {
