@@ -331,6 +331,7 @@ namespace DriverInstall
                 // that still returns true.
                 var process = Process.Start(new ProcessStartInfo("cmd.exe", string.Format("/C IF exist \"{0}\" del /F /Q \"{0}\"", path)) { WindowStyle = ProcessWindowStyle.Hidden });
                 process.WaitForExit();
+                process.Close();
 
                 return true;
             }
