@@ -128,14 +128,15 @@ namespace Extractors.Tests
         }
 
         [Theory]
-        [InlineData(140u, "Empty video stream")]
-        [InlineData(137u, "Empty audio stream")]
-        public void ReportsAChosenStreamThatIsMissing(uint presentItag, string error)
+        [InlineData(VideoQuality.HD1080, 140u, "Empty video stream")]
+        [InlineData(VideoQuality.HD1080, 137u, "Empty audio stream")]
+        [InlineData(VideoQuality.M4a, 137u, "Empty audio stream")]
+        public void ReportsAChosenStreamThatIsMissing(VideoQuality quality, uint presentItag, string error)
         {
             using (var web = new LocalWebServer())
             {
                 web.Intercept("https://media.muxmissing.test/");
-                var info = new VideoInfo { Tts = new Dictionary<string, string>(), RealQuality = VideoQuality.HD1080, RealVideoQualityCode = 137, RealAudioQualityCode = 140 };
+                var info = new VideoInfo { Tts = new Dictionary<string, string>(), RealQuality = quality, RealVideoQualityCode = 137, RealAudioQualityCode = 140 };
                 info.FormatsData.Add(new VideoStreamInfo { Url = "https://media.muxmissing.test/" + presentItag, Itag = presentItag });
                 var downloader = new ObservedDownloader(1);
                 var errors = new List<string>();
@@ -143,11 +144,11 @@ namespace Extractors.Tests
                 downloader.ErrorOccurred += onError;
                 downloader.ErrorOccurred += onError;
 
-                // The first commit goes on to use the stream downloader that was not made, so the
-                // call ends in an exception after the error is reported.
-                Record.Exception(() => downloader.DownloadMuxedFile(info));
+                downloader.DownloadMuxedFile(info);
 
+                // The error is reported once and the download is not started.
                 Assert.Equal(new[] { error }, errors);
+                Assert.False(info.Downloaded);
             }
         }
 

@@ -126,14 +126,20 @@ namespace Extractors
             if (videoInfo.RealQuality.Equals(VideoQuality.Mp3))
             {
                 downloader.State = DownloadState.Transcode;
-                ProcessAudioDownload(videoInfo, writeMetadata);
+                if (!ProcessAudioDownload(videoInfo, writeMetadata))
+                {
+                    return;
+                }
             }
             else if (videoInfo.RealQuality.Equals(VideoQuality.Ringtone))
             {
                 // Ringtone uses the same transcode path as Mp3 and M4a. The only difference is the
                 // 30-second limit below.
                 downloader.State = DownloadState.Transcode;
-                ProcessAudioDownload(videoInfo, writeMetadata);
+                if (!ProcessAudioDownload(videoInfo, writeMetadata))
+                {
+                    return;
+                }
 
                 // MaxDuration is in seconds and is set before Start runs further down.
                 downloader.MaxDuration = 30d;
@@ -141,13 +147,19 @@ namespace Extractors
             else if (videoInfo.RealQuality.Equals(VideoQuality.M4a))
             {
                 downloader.State = DownloadState.Transcode;
-                ProcessAudioDownload(videoInfo, writeMetadata);
+                if (!ProcessAudioDownload(videoInfo, writeMetadata))
+                {
+                    return;
+                }
             }
             else if (videoInfo.RealQuality.Equals(VideoQuality.Original))
             {
                 // Original keeps the audio codec as received (Copy) instead of transcoding it.
                 downloader.State = DownloadState.Copy;
-                ProcessAudioDownload(videoInfo, writeMetadata);
+                if (!ProcessAudioDownload(videoInfo, writeMetadata))
+                {
+                    return;
+                }
             }
             else
             {
@@ -166,7 +178,10 @@ namespace Extractors
                     // The Mp4 container is set only when a video stream is present.
                     downloader.Container = ContainerType.Mp4;
 
-                    InitializeVideoDownloader(videoInfo);
+                    if (!InitializeVideoDownloader(videoInfo))
+                    {
+                        return;
+                    }
                     var containerAdded = downloader.AddContainerBuffered(videoStreamDownloader.ContainerBuffered);
 
                     // Video and audio download on separate thread-pool threads, so they run
@@ -178,7 +193,12 @@ namespace Extractors
                 {
                     ProgramBase.Current.Log("MuxedFilesDownloader.DownloadMuxedFile() called; RealAudioQuality != 0, so container will be added;");
 
-                    InitializeAudioDownloader(videoInfo);
+                    if (!InitializeAudioDownloader(videoInfo))
+                    {
+                        // The video worker may already be queued; it is stopped with the call.
+                        videoStreamDownloader?.Cancel();
+                        return;
+                    }
                     var containerAdded = downloader.AddContainerBuffered(audioStreamDownloader.ContainerBuffered);
 
                     var workerQueued = ThreadPool.QueueUserWorkItem(DownloadAudioWorker);
@@ -216,13 +236,16 @@ namespace Extractors
         /// Used by every audio-only quality. The caller sets downloader.State (Transcode or Copy)
         /// first. Metadata is written only on this path, never for video items.
         /// </summary>
-        private void ProcessAudioDownload(VideoInfo videoInfo, bool writeMetadata = false)
+        private bool ProcessAudioDownload(VideoInfo videoInfo, bool writeMetadata = false)
         {
             ProgramBase.Current.Log("MuxedFilesDownloader.ProcessAudioDownload() called;");
 
             currentStage = DownloadStage.Audio;
 
-            InitializeAudioDownloader(videoInfo);
+            if (!InitializeAudioDownloader(videoInfo))
+            {
+                return false;
+            }
             var containerAdded = downloader.AddContainerBuffered(audioStreamDownloader.ContainerBuffered);
 
             var workerQueued = ThreadPool.QueueUserWorkItem(DownloadAudioOnlyWorker);
@@ -233,52 +256,55 @@ namespace Extractors
             }
 
             ProgramBase.Current.Log($"MuxedFilesDownloader.ProcessAudioDownload() finished; AddContainerBufferedResult = {containerAdded}");
+            return true;
         }
 
-        private void InitializeAudioDownloader(VideoInfo videoInfo)
+        private bool InitializeAudioDownloader(VideoInfo videoInfo)
         {
             ProgramBase.Current.Log("MuxedFilesDownloader.InitializeAudioDownloader() called;");
 
             // The stream is matched by Itag, and the first match wins. If nothing matches,
-            // ErrorOccurred is raised and audioStreamDownloader keeps its previous value.
+            // ErrorOccurred is raised and false is returned, so the caller starts nothing.
             var streamInfo = videoInfo.FormatsData.FirstOrDefault(format => format.Itag == videoInfo.RealAudioQualityCode);
 
             if (streamInfo == null)
             {
                 ProgramBase.Current.Log("MuxedFilesDownloader.InitializeAudioDownloader(); No audio related item in VideoItems format list.");
                 RaiseError("Empty audio stream");
-                return;
+                return false;
             }
 
             audioStreamDownloader = new StreamDownloader();
             audioStreamDownloader.Initialize(streamInfo);
 
             ProgramBase.Current.Log("MuxedFilesDownloader.InitializeAudioDownloader() finished;");
+            return true;
         }
 
         #endregion // Audio-related
 
         #region Video-related
 
-        private void InitializeVideoDownloader(VideoInfo videoInfo)
+        private bool InitializeVideoDownloader(VideoInfo videoInfo)
         {
             ProgramBase.Current.Log("MuxedFilesDownloader.InitializeVideoDownloader() called;");
 
             // The stream is matched by Itag, and the first match wins. If nothing matches,
-            // ErrorOccurred is raised and videoStreamDownloader keeps its previous value.
+            // ErrorOccurred is raised and false is returned, so the caller starts nothing.
             var streamInfo = videoInfo.FormatsData.FirstOrDefault(format => format.Itag == videoInfo.RealVideoQualityCode);
 
             if (streamInfo == null)
             {
                 ProgramBase.Current.Log("MuxedFilesDownloader.InitializeVideoDownloader(); No video related item in VideoItems format list.");
                 RaiseError("Empty video stream");
-                return;
+                return false;
             }
 
             videoStreamDownloader = new StreamDownloader();
             videoStreamDownloader.Initialize(streamInfo);
 
             ProgramBase.Current.Log("MuxedFilesDownloader.InitializeVideoDownloader() called;");
+            return true;
         }
 
         private void AddMetadata(VideoInfo videoInfo)
