@@ -21,6 +21,7 @@ namespace Extractors.Tests
         [InlineData(new[] { 135, 141, 18 }, VideoQuality.HD720, false, VideoQuality.High, 135, 141)]
         [InlineData(new[] { 134, 133, 140 }, VideoQuality.HD720, false, VideoQuality.Medium, 134, 140)]
         [InlineData(new[] { 17 }, VideoQuality.HD2160, true, VideoQuality.Low, 17, 0)]
+        [InlineData(new[] { 35, 18 }, VideoQuality.High, false, VideoQuality.High, 35, 0)]
         // 60 fps streams win only when asked for.
         [InlineData(new[] { 299, 137, 140 }, VideoQuality.HD1080, true, VideoQuality.HD1080p60, 299, 140)]
         [InlineData(new[] { 299, 137, 140 }, VideoQuality.HD1080, false, VideoQuality.HD1080, 137, 140)]

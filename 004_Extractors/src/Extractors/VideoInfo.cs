@@ -619,8 +619,14 @@ namespace Extractors
                 // Video requests enter the fallback chain at the matching step. Each step drops
                 // one level when nothing fits: 2160, 1440, 1080, 720, High, Medium, Low. Quality
                 // values with no case here change no selection.
+                case VideoQuality.Low:
+                    AppleDeviceLow();
+                    break;
                 case VideoQuality.Medium:
                     AppleDeviceMedium();
+                    break;
+                case VideoQuality.High:
+                    AppleDeviceHigh();
                     break;
                 case VideoQuality.HD720:
                     AppleDeviceHD720(highFrameRate);
