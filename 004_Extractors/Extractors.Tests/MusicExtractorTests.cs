@@ -61,6 +61,19 @@ namespace Extractors.Tests
         }
 
         [Fact]
+        public void Extract_TrackPageWithNullTrackinfoEntry_GivesBareItem()
+        {
+            using (var web = new LocalWebServer())
+            {
+                web.Register("https://artist.bandcamp.com/track/gone", "<title>Gone | Artist</title>\ntrackinfo: [null],\n");
+
+                var item = new BandcampExtractor().Extract("https://artist.bandcamp.com/track/gone");
+
+                Assert.Empty(item.Items);
+            }
+        }
+
+        [Fact]
         public void Extract_PageWithoutNewline_GivesBareItem()
         {
             using (var web = new LocalWebServer())

@@ -157,9 +157,9 @@ namespace Extractors {
                 }
                 catch (Exception)
                 {
+                    // A parse that throws partway adds no half-filled track, as the returns above.
+                    return downloadItem;
                 }
-                // The item is added even when parsing threw partway, carrying whatever fields were
-                // filled before the exception.
                 downloadItem.Items.Add(videoInfo);
                 // The back reference to the owning download item is set on every track, for both
                 // single tracks and albums.
