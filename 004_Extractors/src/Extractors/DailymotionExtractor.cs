@@ -88,8 +88,8 @@ namespace Extractors {
                 DownloadString("https://www.dailymotion.com/player/metadata/video/" + videoId);
             if (!string.IsNullOrEmpty(metadataJson)) {
                 try {
-                    // Any failure while parsing or reading the metadata is swallowed. The item is
-                    // still returned with whatever fields were filled before the failure.
+                    // Any failure while parsing or reading the metadata returns the item with no
+                    // video, as the failures above do.
                     dynamic metadata = new JavaScriptSerializer().Deserialize<dynamic>(metadataJson);
                     if (metadata != null) {
                         video.VideoId = videoId;
@@ -102,7 +102,7 @@ namespace Extractors {
                             if (posters != null && posters.Count > 0) {
                                 // Poster keys are parsed as integers to find the largest size. A
                                 // non-numeric key makes Convert.ToInt32 throw, and the catch below
-                                // then drops every field that has not been set yet.
+                                // then returns the item with no video.
                                 var maxKey = posters.Where(poster => !string.IsNullOrEmpty(poster.Key)).Select(
                                     poster => Convert.ToInt32(poster.Key)).Max();
 
@@ -167,6 +167,7 @@ namespace Extractors {
                     }
                 }
                 catch (Exception) {
+                    return item;
                 }
             }
 

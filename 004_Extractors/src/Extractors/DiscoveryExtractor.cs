@@ -311,7 +311,7 @@ namespace Extractors
                     }
                 }
             }
-            catch (Exception) { }
+            catch (Exception) { return null; }
 
             item.ItemType = typeof(DiscoveryExtractor);
             // This extractor always produces exactly one video per URL.
