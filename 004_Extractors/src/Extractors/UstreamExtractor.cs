@@ -68,15 +68,15 @@ namespace Extractors
                 metadata = oSerializer.Deserialize(metaData, typeof(object));
                 if (metadata != null)
                 {
-                    if (metaData.Contains("title"))
+                    if (metadata["video"].ContainsKey("title"))
                     {
                         formatInfo.Title = metadata["video"]["title"].ToString();
                     }
-                    if (metaData.Contains("thumbnail"))
+                    if (metadata["video"].ContainsKey("thumbnail"))
                     {
                         formatInfo.PreviewUrl = metadata["video"]["thumbnail"]["default"].ToString();
                     }
-                    if (metaData.Contains("length"))
+                    if (metadata["video"].ContainsKey("length"))
                     {
                         dynamic volNumber = metadata["video"]["length"];
 
@@ -92,16 +92,16 @@ namespace Extractors
                         }
                     }
 
-                    if (metaData.Contains("description"))
+                    if (metadata["video"].ContainsKey("description"))
                     {
                         formatInfo.Description = metadata["video"]["description"].ToString();
                     }
-                    if (metaData.Contains("owner"))
+                    if (metadata["video"].ContainsKey("owner"))
                     {
                         formatInfo.Author = metadata["video"]["owner"]["username"].ToString();
                     }
 
-                    if (metaData.Contains("media_urls"))
+                    if (metadata["video"].ContainsKey("media_urls"))
                     {
                         // Each entry is a key/value pair whose value is the media URL. Size and
                         // itag are unknown here, so they are left at zero.
@@ -120,6 +120,7 @@ namespace Extractors
             }
             catch (Exception)
             {
+                return downloadItem;
             }
 
             downloadItem.ItemType = typeof(UstreamExtractor);
