@@ -206,7 +206,7 @@ namespace Extractors
                 videoInfo.Description = Get(titlePage, "\"description\" content=\"", "\"");
                 if (String.IsNullOrEmpty(videoInfo.Description))
                 {
-                    var newPageData = _infoFrames[2] + _infoFrames[3] + _infoFrames[4] + _infoFrames[5] + _infoFrames[6];
+                    var newPageData = string.Concat(_infoFrames.Skip(2).Take(5));
                     videoInfo.Description = Get(newPageData, "\"description\" content=\"", "\"");
                 }
 
