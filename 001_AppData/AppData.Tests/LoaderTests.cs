@@ -255,20 +255,20 @@ namespace AppData.Tests
             var variables = DetailedItemRecord.ReadAll(database, connection);
             var variable = variables[1];
             Assert.Equal(new long?[] { 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13 },
-                new[] { variable.ParentId, variable.OwnerId, variable.ReviewerId, variable.ApproverId, variable.ArchiveId, variable.SourceId, variable.TargetId, variable.GroupId, variable.OwnerGroupId, variable.ParentGroupId, variable.LinkedId, variable.TicketId });
-            Assert.Equal("ext", variable.Title);
-            Assert.Equal(Blob, variable.Thumbnail);
-            Assert.Equal(new byte[] { 8 }, variable.Content);
+                new[] { variable.CimVariableControlId, variable.MachineControlActionId, variable.DefControlModeId, variable.Persistent, variable.PersistentDirty, variable.NotVisible, variable.DefRowActionId, variable.DefRowStateId, variable.DefDataTypeId, variable.FavoriteRuleId, variable.LinkedId, variable.TicketId });
+            Assert.Equal("ext", variable.ExtId);
+            Assert.Equal(Blob, variable.RowTimestamp);
+            Assert.Equal(new byte[] { 8 }, variable.RowDeleteTimestamp);
             Assert.Null(variables[2].TicketId);
-            Assert.Null(variables[2].Title);
+            Assert.Null(variables[2].ExtId);
 
             var categories = ItemRecord2.ReadAll(database, connection);
             Assert.Equal(2, categories.Count);
-            Assert.Equal(new long?[] { 7, 3, 4, 5, 6 }, new[] { categories[1].ParentId, categories[1].OwnerId, categories[1].ReviewerId, categories[1].ApproverId, categories[1].ArchiveId });
-            Assert.Equal(Blob, categories[1].Thumbnail);
-            Assert.Null(categories[1].Content);
+            Assert.Equal(new long?[] { 7, 3, 4, 5, 6 }, new[] { categories[1].ParentId, categories[1].CimMachineProcessId, categories[1].DefRowActionId, categories[1].DefRowStateId, categories[1].FavoriteRuleId });
+            Assert.Equal(Blob, categories[1].RowTimestamp);
+            Assert.Null(categories[1].RowDeleteTimestamp);
             Assert.Null(categories[2].ParentId);
-            Assert.Equal(Blob, categories[2].Content);
+            Assert.Equal(Blob, categories[2].RowDeleteTimestamp);
         }
 
         [Fact]

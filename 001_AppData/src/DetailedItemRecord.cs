@@ -54,19 +54,19 @@ namespace App.Data {
             }
         }
         
-        internal System.Nullable<long> ParentId {
+        internal System.Nullable<long> CimVariableControlId {
             get {
                 return this._IDCimVariableControl;
             }
         }
         
-        internal System.Nullable<long> OwnerId {
+        internal System.Nullable<long> MachineControlActionId {
             get {
                 return this._IDMachineControlAction;
             }
         }
         
-        internal System.Nullable<long> ReviewerId {
+        internal System.Nullable<long> DefControlModeId {
             get {
                 return this._IDDefControlMode;
             }
@@ -75,7 +75,7 @@ namespace App.Data {
         /// <summary>
         /// Exposes the Persistent column, read as a nullable long like the id columns.
         /// </summary>
-        internal System.Nullable<long> ApproverId {
+        internal System.Nullable<long> Persistent {
             get {
                 return this._Persistent;
             }
@@ -84,7 +84,7 @@ namespace App.Data {
         /// <summary>
         /// Exposes the PersistentDirty column.
         /// </summary>
-        internal System.Nullable<long> ArchiveId {
+        internal System.Nullable<long> PersistentDirty {
             get {
                 return this._PersistentDirty;
             }
@@ -93,31 +93,31 @@ namespace App.Data {
         /// <summary>
         /// Exposes the NotVisible column.
         /// </summary>
-        internal System.Nullable<long> SourceId {
+        internal System.Nullable<long> NotVisible {
             get {
                 return this._NotVisible;
             }
         }
         
-        internal System.Nullable<long> TargetId {
+        internal System.Nullable<long> DefRowActionId {
             get {
                 return this._IDDefRowAction;
             }
         }
         
-        internal System.Nullable<long> GroupId {
+        internal System.Nullable<long> DefRowStateId {
             get {
                 return this._IDDefRowState;
             }
         }
         
-        internal System.Nullable<long> OwnerGroupId {
+        internal System.Nullable<long> DefDataTypeId {
             get {
                 return this._IDDefDataType;
             }
         }
         
-        internal System.Nullable<long> ParentGroupId {
+        internal System.Nullable<long> FavoriteRuleId {
             get {
                 return this._IDFavoriteRule;
             }
@@ -138,7 +138,7 @@ namespace App.Data {
         /// <summary>
         /// Exposes the ExtID column; null when the column is NULL or not a string.
         /// </summary>
-        internal string Title {
+        internal string ExtId {
             get {
                 return this._ExtID;
             }
@@ -148,16 +148,16 @@ namespace App.Data {
         /// Exposes the RowTimestamp column. The stored array itself is returned, so writes by a
         /// caller are visible to every later reader of this record.
         /// </summary>
-        internal byte[] Thumbnail {
+        internal byte[] RowTimestamp {
             get {
                 return this._RowTimestamp;
             }
         }
         
         /// <summary>
-        /// Exposes the RowDeleteTimestamp column, shared with callers the same way as Thumbnail.
+        /// Exposes the RowDeleteTimestamp column, shared with callers the same way as RowTimestamp.
         /// </summary>
-        internal byte[] Content {
+        internal byte[] RowDeleteTimestamp {
             get {
                 return this._RowDeleteTimestamp;
             }

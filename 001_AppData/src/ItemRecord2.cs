@@ -44,25 +44,25 @@ namespace App.Data {
             }
         }
         
-        internal System.Nullable<long> OwnerId {
+        internal System.Nullable<long> CimMachineProcessId {
             get {
                 return this._IDCimMachineProcess;
             }
         }
         
-        internal System.Nullable<long> ReviewerId {
+        internal System.Nullable<long> DefRowActionId {
             get {
                 return this._IDDefRowAction;
             }
         }
         
-        internal System.Nullable<long> ApproverId {
+        internal System.Nullable<long> DefRowStateId {
             get {
                 return this._IDDefRowState;
             }
         }
         
-        internal System.Nullable<long> ArchiveId {
+        internal System.Nullable<long> FavoriteRuleId {
             get {
                 return this._IDFavoriteRule;
             }
@@ -72,16 +72,16 @@ namespace App.Data {
         /// Exposes the RowTimestamp column. The stored array itself is returned, so a caller
         /// writing into it changes what every later reader of this record sees.
         /// </summary>
-        internal byte[] Thumbnail {
+        internal byte[] RowTimestamp {
             get {
                 return this._RowTimestamp;
             }
         }
         
         /// <summary>
-        /// Exposes the RowDeleteTimestamp column, shared with callers the same way as Thumbnail.
+        /// Exposes the RowDeleteTimestamp column, shared with callers the same way as RowTimestamp.
         /// </summary>
-        internal byte[] Content {
+        internal byte[] RowDeleteTimestamp {
             get {
                 return this._RowDeleteTimestamp;
             }
