@@ -147,17 +147,17 @@ namespace AppData.Tests
             Rows("Artist", "ROWID, name", new object[] { 1L, "A" }, new object[] { 2L, "B" }, new object[] { 1L, "C" });
 
             var features = ItemRecord3.LoadAll(database, connection);
-            Assert.Equal(0L, features[1].ParentId);
-            Assert.Equal(1L, features[1].OwnerId);
-            Assert.Null(features[1].GroupId);
-            Assert.Equal("hd", features[1].Payload);
-            Assert.Equal(5L, features[2].Payload);
+            Assert.Equal(0L, features[1].IsMusicShow);
+            Assert.Equal(1L, features[1].IsVideo);
+            Assert.Null(features[1].IsAudiobook);
+            Assert.Equal("hd", features[1].MediaAttributes);
+            Assert.Equal(5L, features[2].MediaAttributes);
 
             var genres = NoteRecord.LoadAll(database, connection);
-            Assert.Equal("Pop", genres[1].Body);
-            Assert.Equal(3L, genres[1].Extra);
-            Assert.Null(genres[2].Body);
-            Assert.Null(genres[2].Extra);
+            Assert.Equal("Pop", genres[1].Name);
+            Assert.Equal(3L, genres[1].Type);
+            Assert.Null(genres[2].Name);
+            Assert.Null(genres[2].Type);
 
             var tracks = PageRecord2.LoadAll(database, connection);
             var track = tracks[1];
@@ -169,8 +169,8 @@ namespace AppData.Tests
 
             var artists = TagRecord2.LoadAll(database, connection);
             Assert.Equal(2, artists.Count);
-            Assert.Equal("C", artists[1].Label);
-            Assert.Equal("B", artists[2].Label);
+            Assert.Equal("C", artists[1].Name);
+            Assert.Equal("B", artists[2].Name);
         }
 
         [Fact]

@@ -9,34 +9,34 @@ namespace App.Data
 	internal class ItemRecord3
 	{
 		private long id;
-		private long? parentId;
-		private long? ownerId;
-		private long? groupId;
-		private object payload;
+		private long? isMusicShow;
+		private long? isVideo;
+		private long? isAudiobook;
+		private object mediaAttributes;
 		
 		internal long Id
 		{
 			get { return id; }
 		}
 
-		internal long? ParentId
+		internal long? IsMusicShow
 		{
-			get { return parentId; }
+			get { return isMusicShow; }
 		}
 
-		internal long? OwnerId
+		internal long? IsVideo
 		{
-			get { return ownerId; }
+			get { return isVideo; }
 		}
 
-		internal long? GroupId
+		internal long? IsAudiobook
 		{
-			get { return groupId; }
+			get { return isAudiobook; }
 		}
 
-		internal object Payload
+		internal object MediaAttributes
 		{
-			get { return payload; }
+			get { return mediaAttributes; }
 		}
 
 
@@ -51,10 +51,10 @@ namespace App.Data
 			{
 				using global::System.Data.Common.DbDataReader reader = command.ExecuteReader();
 				int idOrdinal = reader.GetOrdinal("track_key");
-				int parentIdOrdinal = reader.GetOrdinal("is_music_show");
-				int ownerIdOrdinal = reader.GetOrdinal("is_video");
-				int groupIdOrdinal = reader.GetOrdinal("is_audiobook");
-				int payloadOrdinal = reader.GetOrdinal("media_attributes");
+				int isMusicShowOrdinal = reader.GetOrdinal("is_music_show");
+				int isVideoOrdinal = reader.GetOrdinal("is_video");
+				int isAudiobookOrdinal = reader.GetOrdinal("is_audiobook");
+				int mediaAttributesOrdinal = reader.GetOrdinal("media_attributes");
 				while(reader.Read())
 				{
 					ItemRecord3 record = new ItemRecord3();
@@ -63,25 +63,25 @@ namespace App.Data
 						// Unboxing throws on a NULL key or on a key stored as another type.
 						record.id = (long)(reader.GetValue(idOrdinal));
 					}
-					if (parentIdOrdinal >= 0)
+					if (isMusicShowOrdinal >= 0)
 					{
 						// A flag stored as anything but a boxed long reads as null, the same as
 						// NULL.
-						record.parentId = reader.IsDBNull(parentIdOrdinal) ? (long?) null : reader.GetValue(parentIdOrdinal) as long?;
+						record.isMusicShow = reader.IsDBNull(isMusicShowOrdinal) ? (long?) null : reader.GetValue(isMusicShowOrdinal) as long?;
 					}
-					if (ownerIdOrdinal >= 0)
+					if (isVideoOrdinal >= 0)
 					{
-						record.ownerId = reader.IsDBNull(ownerIdOrdinal) ? (long?) null : reader.GetValue(ownerIdOrdinal) as long?;
+						record.isVideo = reader.IsDBNull(isVideoOrdinal) ? (long?) null : reader.GetValue(isVideoOrdinal) as long?;
 					}
-					if (groupIdOrdinal >= 0)
+					if (isAudiobookOrdinal >= 0)
 					{
-						record.groupId = reader.IsDBNull(groupIdOrdinal) ? (long?) null : reader.GetValue(groupIdOrdinal) as long?;
+						record.isAudiobook = reader.IsDBNull(isAudiobookOrdinal) ? (long?) null : reader.GetValue(isAudiobookOrdinal) as long?;
 					}
-					if (payloadOrdinal >= 0)
+					if (mediaAttributesOrdinal >= 0)
 					{
 						// This is kept as whatever object the reader returns, and only NULL is
 						// mapped to null.
-						record.payload = reader.IsDBNull(payloadOrdinal) ? null : reader.GetValue(payloadOrdinal);
+						record.mediaAttributes = reader.IsDBNull(mediaAttributesOrdinal) ? null : reader.GetValue(mediaAttributesOrdinal);
 					}
 					// The last row with a given key wins.
 					result[record.id] = record;

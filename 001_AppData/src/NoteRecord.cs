@@ -8,22 +8,22 @@ namespace App.Data
 	internal class NoteRecord
 	{
 		private long id;
-		private string body;
-		private object extra;
+		private string name;
+		private object type;
 		
 		internal long Id
 		{
 			get { return id; }
 		}
 
-		internal string Body
+		internal string Name
 		{
-			get { return body; }
+			get { return name; }
 		}
 
-		internal object Extra
+		internal object Type
 		{
-			get { return extra; }
+			get { return type; }
 		}
 
 
@@ -37,8 +37,8 @@ namespace App.Data
 			{
 				using global::System.Data.Common.DbDataReader reader = command.ExecuteReader();
 				int idOrdinal = reader.GetOrdinal("ROWID");
-				int bodyOrdinal = reader.GetOrdinal("name");
-				int extraOrdinal = reader.GetOrdinal("type");
+				int nameOrdinal = reader.GetOrdinal("name");
+				int typeOrdinal = reader.GetOrdinal("type");
 				while(reader.Read())
 				{
 					NoteRecord record = new NoteRecord();
@@ -46,15 +46,15 @@ namespace App.Data
 					{
 						record.id = (long)(reader.GetValue(idOrdinal));
 					}
-					if (bodyOrdinal >= 0)
+					if (nameOrdinal >= 0)
 					{
-						record.body = reader.IsDBNull(bodyOrdinal) ? null : reader.GetValue(bodyOrdinal) as string;
+						record.name = reader.IsDBNull(nameOrdinal) ? null : reader.GetValue(nameOrdinal) as string;
 					}
-					if (extraOrdinal >= 0)
+					if (typeOrdinal >= 0)
 					{
 						// type is kept as the reader's raw object, so callers have to check its
 						// runtime type. NULL becomes null.
-						record.extra = reader.IsDBNull(extraOrdinal) ? null : reader.GetValue(extraOrdinal);
+						record.type = reader.IsDBNull(typeOrdinal) ? null : reader.GetValue(typeOrdinal);
 					}
 					// A repeated ROWID overwrites the earlier entry.
 					result[record.id] = record;

@@ -8,16 +8,16 @@ namespace App.Data
 	internal class TagRecord2
 	{
 		private long id;
-		private string label;
+		private string name;
 		
 		internal long Id
 		{
 			get { return id; }
 		}
 
-		internal string Label
+		internal string Name
 		{
-			get { return label; }
+			get { return name; }
 		}
 
 
@@ -31,7 +31,7 @@ namespace App.Data
 			{
 				using global::System.Data.Common.DbDataReader reader = command.ExecuteReader();
 				int idOrdinal = reader.GetOrdinal("ROWID");
-				int labelOrdinal = reader.GetOrdinal("name");
+				int nameOrdinal = reader.GetOrdinal("name");
 				while(reader.Read())
 				{
 					TagRecord2 record = new TagRecord2();
@@ -39,10 +39,10 @@ namespace App.Data
 					{
 						record.id = (long)(reader.GetValue(idOrdinal));
 					}
-					if (labelOrdinal >= 0)
+					if (nameOrdinal >= 0)
 					{
 						// A name stored as a non-text value reads as null.
-						record.label = reader.IsDBNull(labelOrdinal) ? null : reader.GetValue(labelOrdinal) as string;
+						record.name = reader.IsDBNull(nameOrdinal) ? null : reader.GetValue(nameOrdinal) as string;
 					}
 					result[record.id] = record;
 				}
