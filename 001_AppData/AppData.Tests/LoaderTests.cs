@@ -124,15 +124,15 @@ namespace AppData.Tests
 
             var links = LinkRecord.LoadAll(database, connection);
             Assert.Equal(2, links.Count);
-            Assert.All(links, link => Assert.Equal(5L, link.SourceId));
-            Assert.Contains(links, link => link.Score == 2);
-            Assert.Contains(links, link => link.Score == null);
+            Assert.All(links, link => Assert.Equal(5L, link.Kdid));
+            Assert.Contains(links, link => link.RefItemId == 2);
+            Assert.Contains(links, link => link.RefItemId == null);
 
-            var pairs = PairRecord2.LoadAll(database, connection).OrderBy(p => p.SecondId).ToList();
-            Assert.Equal(new long[] { 1, 2 }, pairs.Select(p => p.SecondId));
-            Assert.Equal(7L, pairs[1].FirstId);
-            Assert.Equal(0L, pairs[0].ThirdId);
-            Assert.Null(pairs[1].ThirdId);
+            var pairs = PairRecord2.LoadAll(database, connection).OrderBy(p => p.ItemId).ToList();
+            Assert.Equal(new long[] { 1, 2 }, pairs.Select(p => p.ItemId));
+            Assert.Equal(7L, pairs[1].ContainerId);
+            Assert.Equal(0L, pairs[0].Position);
+            Assert.Null(pairs[1].Position);
         }
 
         [Fact]

@@ -3,35 +3,35 @@ namespace App.Data {
     using System.Collections.Generic;
     using System.Data.Common;
     /// <summary>
-    /// One [genius_info] row: SourceId is genius_kdid, TargetId is genius_item_pid and Score is
+    /// One [genius_info] row: Kdid is genius_kdid, ItemId is genius_item_pid and RefItemId is
     /// genius_ref_item_pid.
     /// </summary>
     internal class LinkRecord {
         
-        private long sourceId;
+        private long kdid;
         
-        private long targetId;
+        private long itemId;
         
-        private System.Nullable<long> score;
+        private System.Nullable<long> refItemId;
 
         public LinkRecord() {
         }
         
-        internal long SourceId {
+        internal long Kdid {
             get {
-                return this.sourceId;
+                return this.kdid;
             }
         }
         
-        internal long TargetId {
+        internal long ItemId {
             get {
-                return this.targetId;
+                return this.itemId;
             }
         }
         
-        internal System.Nullable<long> Score {
+        internal System.Nullable<long> RefItemId {
             get {
-                return this.score;
+                return this.refItemId;
             }
         }
         
@@ -52,14 +52,14 @@ namespace App.Data {
                     if ((kdidOrdinal >= 0)) {
                         // Both genius_kdid and genius_item_pid must be non-null 64-bit integers,
                         // or unboxing throws and ends the load.
-                        item.sourceId = ((long)(reader.GetValue(kdidOrdinal)));
+                        item.kdid = ((long)(reader.GetValue(kdidOrdinal)));
                     }
                     if ((itemPidOrdinal >= 0)) {
-                        item.targetId = ((long)(reader.GetValue(itemPidOrdinal)));
+                        item.itemId = ((long)(reader.GetValue(itemPidOrdinal)));
                     }
                     if ((refItemPidOrdinal >= 0)) {
-                        // Score is null when genius_ref_item_pid is NULL or not a long.
-                        item.score = ((System.Nullable<long>)(reader.IsDBNull(refItemPidOrdinal) ? null : reader.GetValue(refItemPidOrdinal) as System.Nullable<long>));
+                        // RefItemId is null when genius_ref_item_pid is NULL or not a long.
+                        item.refItemId = ((System.Nullable<long>)(reader.IsDBNull(refItemPidOrdinal) ? null : reader.GetValue(refItemPidOrdinal) as System.Nullable<long>));
                     }
                     result.Add(item);
                 }

@@ -3,41 +3,41 @@ namespace App.Data {
     using System.Collections.Generic;
     using System.Data.Common;
     /// <summary>
-    /// One [container_item] row: FirstId is container_pid, SecondId is item_pid and ThirdId is
+    /// One [container_item] row: ContainerId is container_pid, ItemId is item_pid and Position is
     /// position.
     /// </summary>
     internal class PairRecord2 {
         
-        private long firstId;
+        private long containerId;
         
-        private long secondId;
+        private long itemId;
         
-        private System.Nullable<long> thirdId;
+        private System.Nullable<long> position;
 
         public PairRecord2() {
         }
         
-        internal long FirstId {
+        internal long ContainerId {
             get {
-                return this.firstId;
+                return this.containerId;
             }
         }
         
-        internal long SecondId {
+        internal long ItemId {
             get {
-                return this.secondId;
+                return this.itemId;
             }
         }
         
-        internal System.Nullable<long> ThirdId {
+        internal System.Nullable<long> Position {
             get {
-                return this.thirdId;
+                return this.position;
             }
         }
         
         /// <summary>
         /// Returns one entry per row with duplicates kept. There is no ORDER BY, so list order is
-        /// not playlist order, and callers that need order must sort by ThirdId. An empty table
+        /// not playlist order, and callers that need order must sort by Position. An empty table
         /// gives an empty list.
         /// </summary>
         internal static List<PairRecord2> LoadAll(Database database, DbConnection connection, DbTransaction transaction = null) {
@@ -52,14 +52,14 @@ namespace App.Data {
                     if ((containerPidOrdinal >= 0)) {
                         // A NULL or non-long container or item pid throws InvalidCastException and
                         // ends the load.
-                        item.firstId = ((long)(reader.GetValue(containerPidOrdinal)));
+                        item.containerId = ((long)(reader.GetValue(containerPidOrdinal)));
                     }
                     if ((itemPidOrdinal >= 0)) {
-                        item.secondId = ((long)(reader.GetValue(itemPidOrdinal)));
+                        item.itemId = ((long)(reader.GetValue(itemPidOrdinal)));
                     }
                     if ((positionOrdinal >= 0)) {
-                        // ThirdId is null when position is NULL or not a long.
-                        item.thirdId = ((System.Nullable<long>)(reader.IsDBNull(positionOrdinal) ? null : reader.GetValue(positionOrdinal) as System.Nullable<long>));
+                        // Position is null when position is NULL or not a long.
+                        item.position = ((System.Nullable<long>)(reader.IsDBNull(positionOrdinal) ? null : reader.GetValue(positionOrdinal) as System.Nullable<long>));
                     }
                     result.Add(item);
                 }
