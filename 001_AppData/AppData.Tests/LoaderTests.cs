@@ -101,13 +101,13 @@ namespace AppData.Tests
 
             var blobs = BlobRecord2.LoadAll(database, connection);
             Assert.Equal(new long[] { 1, 2 }, blobs.Keys.OrderBy(k => k));
-            Assert.Equal(12L, blobs[1].ParentId);
-            Assert.Equal(21L, blobs[1].GroupId);
-            Assert.Equal(new long?[] { 30, 40, 50 }, new[] { blobs[1].OwnerId, blobs[1].RefId, blobs[1].TargetId });
-            Assert.Equal(Blob, blobs[1].Data);
-            Assert.Null(blobs[1].Thumbnail);
-            Assert.Null(blobs[2].GroupId);
-            Assert.Equal(Blob, blobs[2].Thumbnail);
+            Assert.Equal(12L, blobs[1].ArtistId);
+            Assert.Equal(21L, blobs[1].AlbumId);
+            Assert.Equal(new long?[] { 30, 40, 50 }, new[] { blobs[1].GenreId, blobs[1].AlbumArtistId, blobs[1].RadioStationId });
+            Assert.Equal(Blob, blobs[1].OfflineAvailability);
+            Assert.Null(blobs[1].Rating);
+            Assert.Null(blobs[2].AlbumId);
+            Assert.Equal(Blob, blobs[2].Rating);
 
             var details = DetailRecord2.LoadAll(database, connection);
             Assert.Equal(2, details.Count);

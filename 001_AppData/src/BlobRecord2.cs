@@ -4,26 +4,24 @@ namespace App.Data {
     using System.Data.Common;
     /// <summary>
     /// One row of the [item] table. Fields are filled only by LoadAll and are read-only afterwards.
-    /// ParentId holds artist_pid, GroupId album_pid, OwnerId genre_pid, RefId album_artist_pid and
-    /// TargetId radio_station_pid.
     /// </summary>
     internal class BlobRecord2 {
         
         private long id;
         
-        private System.Nullable<long> parentId;
+        private System.Nullable<long> artistId;
         
-        private System.Nullable<long> groupId;
+        private System.Nullable<long> albumId;
         
-        private System.Nullable<long> ownerId;
+        private System.Nullable<long> genreId;
         
-        private System.Nullable<long> refId;
+        private System.Nullable<long> albumArtistId;
         
-        private System.Nullable<long> targetId;
+        private System.Nullable<long> radioStationId;
         
-        private byte[] data;
+        private byte[] offlineAvailability;
         
-        private byte[] thumbnail;
+        private byte[] rating;
         
         public BlobRecord2() {
         }
@@ -34,45 +32,45 @@ namespace App.Data {
             }
         }
         
-        internal System.Nullable<long> ParentId {
+        internal System.Nullable<long> ArtistId {
             get {
-                return this.parentId;
+                return this.artistId;
             }
         }
         
-        internal System.Nullable<long> GroupId {
+        internal System.Nullable<long> AlbumId {
             get {
-                return this.groupId;
+                return this.albumId;
             }
         }
         
-        internal System.Nullable<long> OwnerId {
+        internal System.Nullable<long> GenreId {
             get {
-                return this.ownerId;
+                return this.genreId;
             }
         }
         
-        internal System.Nullable<long> RefId {
+        internal System.Nullable<long> AlbumArtistId {
             get {
-                return this.refId;
+                return this.albumArtistId;
             }
         }
         
-        internal System.Nullable<long> TargetId {
+        internal System.Nullable<long> RadioStationId {
             get {
-                return this.targetId;
+                return this.radioStationId;
             }
         }
         
-        internal byte[] Data {
+        internal byte[] OfflineAvailability {
             get {
-                return this.data;
+                return this.offlineAvailability;
             }
         }
         
-        internal byte[] Thumbnail {
+        internal byte[] Rating {
             get {
-                return this.thumbnail;
+                return this.rating;
             }
         }
         
@@ -107,27 +105,27 @@ namespace App.Data {
                         // The `as` conversion yields null both for SQL NULL and for a value that
                         // is not a boxed long, so a wrongly typed column reads as absent rather
                         // than throwing.
-                        item.parentId = ((System.Nullable<long>)(reader.IsDBNull(artistPidOrdinal) ? null : reader.GetValue(artistPidOrdinal) as System.Nullable<long>));
+                        item.artistId = ((System.Nullable<long>)(reader.IsDBNull(artistPidOrdinal) ? null : reader.GetValue(artistPidOrdinal) as System.Nullable<long>));
                     }
                     if ((albumPidOrdinal >= 0)) {
-                        item.groupId = ((System.Nullable<long>)(reader.IsDBNull(albumPidOrdinal) ? null : reader.GetValue(albumPidOrdinal) as System.Nullable<long>));
+                        item.albumId = ((System.Nullable<long>)(reader.IsDBNull(albumPidOrdinal) ? null : reader.GetValue(albumPidOrdinal) as System.Nullable<long>));
                     }
                     if ((genrePidOrdinal >= 0)) {
-                        item.ownerId = ((System.Nullable<long>)(reader.IsDBNull(genrePidOrdinal) ? null : reader.GetValue(genrePidOrdinal) as System.Nullable<long>));
+                        item.genreId = ((System.Nullable<long>)(reader.IsDBNull(genrePidOrdinal) ? null : reader.GetValue(genrePidOrdinal) as System.Nullable<long>));
                     }
                     if ((albumArtistPidOrdinal >= 0)) {
-                        item.refId = ((System.Nullable<long>)(reader.IsDBNull(albumArtistPidOrdinal) ? null : reader.GetValue(albumArtistPidOrdinal) as System.Nullable<long>));
+                        item.albumArtistId = ((System.Nullable<long>)(reader.IsDBNull(albumArtistPidOrdinal) ? null : reader.GetValue(albumArtistPidOrdinal) as System.Nullable<long>));
                     }
                     if ((radioStationPidOrdinal >= 0)) {
-                        item.targetId = ((System.Nullable<long>)(reader.IsDBNull(radioStationPidOrdinal) ? null : reader.GetValue(radioStationPidOrdinal) as System.Nullable<long>));
+                        item.radioStationId = ((System.Nullable<long>)(reader.IsDBNull(radioStationPidOrdinal) ? null : reader.GetValue(radioStationPidOrdinal) as System.Nullable<long>));
                     }
                     if ((offlineAvailabilityOrdinal >= 0)) {
-                        // Data holds offline_availability and Thumbnail holds rating. Each is null
+                        // OfflineAvailability and Rating are each null
                         // unless the stored value is a blob.
-                        item.data = ((byte[])(reader.IsDBNull(offlineAvailabilityOrdinal) ? null : reader.GetValue(offlineAvailabilityOrdinal) as byte[]));
+                        item.offlineAvailability = ((byte[])(reader.IsDBNull(offlineAvailabilityOrdinal) ? null : reader.GetValue(offlineAvailabilityOrdinal) as byte[]));
                     }
                     if ((ratingOrdinal >= 0)) {
-                        item.thumbnail = ((byte[])(reader.IsDBNull(ratingOrdinal) ? null : reader.GetValue(ratingOrdinal) as byte[]));
+                        item.rating = ((byte[])(reader.IsDBNull(ratingOrdinal) ? null : reader.GetValue(ratingOrdinal) as byte[]));
                     }
                     // The indexer overwrites instead of throwing, so a repeated pid keeps the
                     // later row. If the pid column were skipped, every row would land on key 0 and
