@@ -111,16 +111,16 @@ namespace AppData.Tests
 
             var details = DetailRecord2.LoadAll(database, connection);
             Assert.Equal(2, details.Count);
-            Assert.Equal("Rock", details[1].Title);
-            Assert.Null(details[2].Title);
-            Assert.Equal(61L, details[1].OwnerId);
-            Assert.Equal(70L, details[1].RefId);
-            Assert.Equal(80L, details[1].EndId);
-            Assert.Equal(1L, details[1].FourthId);
-            Assert.Equal(90L, details[1].FifthId);
-            Assert.Null(details[1].TargetId);
-            Assert.Equal(Blob, details[1].Thumbnail);
-            Assert.Null(details[2].Data);
+            Assert.Equal("Rock", details[1].GroupingKey);
+            Assert.Null(details[2].GroupingKey);
+            Assert.Equal(61L, details[1].FeatArtistId);
+            Assert.Equal(70L, details[1].ComposerId);
+            Assert.Equal(80L, details[1].VideoShowId);
+            Assert.Equal(1L, details[1].ExplicitRating);
+            Assert.Equal(90L, details[1].ArtCacheDeltaId);
+            Assert.Null(details[1].VideoTrackId);
+            Assert.Equal(Blob, details[1].CategoryTypeId);
+            Assert.Null(details[2].ArtAvailable);
 
             var links = LinkRecord.LoadAll(database, connection);
             Assert.Equal(2, links.Count);

@@ -11,44 +11,45 @@ namespace App.Data {
         private long id;
         
         /// <summary>
-        /// Fields follow the select list: parentId artist_pid, groupId album_pid, ownerId
-        /// feat_artist_pid, refId composer_pid, targetId video_track_pid, startId video_movie_pid,
-        /// endId video_show_pid, firstId video_episode_pid, secondId video_season_pid, thirdId
-        /// video_extra_pid, fourthId explicit_rating, fifthId art_cache_delta_id.
+        /// Fields follow the select list: artistId artist_pid, albumId album_pid, featArtistId
+        /// feat_artist_pid, composerId composer_pid, videoTrackId video_track_pid, videoMovieId
+        /// video_movie_pid, videoShowId video_show_pid, videoEpisodeId video_episode_pid,
+        /// videoSeasonId video_season_pid, videoExtraId video_extra_pid, explicitRating
+        /// explicit_rating, artCacheDeltaId art_cache_delta_id.
         /// </summary>
-        private System.Nullable<long> parentId;
+        private System.Nullable<long> artistId;
         
-        private System.Nullable<long> groupId;
+        private System.Nullable<long> albumId;
         
-        private System.Nullable<long> ownerId;
+        private System.Nullable<long> featArtistId;
         
-        private System.Nullable<long> refId;
+        private System.Nullable<long> composerId;
         
-        private System.Nullable<long> targetId;
+        private System.Nullable<long> videoTrackId;
         
-        private System.Nullable<long> startId;
+        private System.Nullable<long> videoMovieId;
         
-        private System.Nullable<long> endId;
+        private System.Nullable<long> videoShowId;
         
-        private System.Nullable<long> firstId;
+        private System.Nullable<long> videoEpisodeId;
         
-        private System.Nullable<long> secondId;
+        private System.Nullable<long> videoSeasonId;
         
-        private System.Nullable<long> thirdId;
+        private System.Nullable<long> videoExtraId;
         
-        private System.Nullable<long> fourthId;
+        private System.Nullable<long> explicitRating;
         
-        private System.Nullable<long> fifthId;
+        private System.Nullable<long> artCacheDeltaId;
         
-        private string title;
+        private string groupingKey;
         
         /// <summary>
-        /// Data holds art_available and Thumbnail holds category_type_pid. Each is null unless the
+        /// ArtAvailable and CategoryTypeId are each null unless the
         /// stored value is a blob.
         /// </summary>
-        private byte[] data;
+        private byte[] artAvailable;
         
-        private byte[] thumbnail;
+        private byte[] categoryTypeId;
         
         public DetailRecord2() {
         }
@@ -59,93 +60,93 @@ namespace App.Data {
             }
         }
         
-        internal System.Nullable<long> ParentId {
+        internal System.Nullable<long> ArtistId {
             get {
-                return this.parentId;
+                return this.artistId;
             }
         }
         
-        internal System.Nullable<long> GroupId {
+        internal System.Nullable<long> AlbumId {
             get {
-                return this.groupId;
+                return this.albumId;
             }
         }
         
-        internal System.Nullable<long> OwnerId {
+        internal System.Nullable<long> FeatArtistId {
             get {
-                return this.ownerId;
+                return this.featArtistId;
             }
         }
         
-        internal System.Nullable<long> RefId {
+        internal System.Nullable<long> ComposerId {
             get {
-                return this.refId;
+                return this.composerId;
             }
         }
         
-        internal System.Nullable<long> TargetId {
+        internal System.Nullable<long> VideoTrackId {
             get {
-                return this.targetId;
+                return this.videoTrackId;
             }
         }
         
-        internal System.Nullable<long> StartId {
+        internal System.Nullable<long> VideoMovieId {
             get {
-                return this.startId;
+                return this.videoMovieId;
             }
         }
         
-        internal System.Nullable<long> EndId {
+        internal System.Nullable<long> VideoShowId {
             get {
-                return this.endId;
+                return this.videoShowId;
             }
         }
         
-        internal System.Nullable<long> FirstId {
+        internal System.Nullable<long> VideoEpisodeId {
             get {
-                return this.firstId;
+                return this.videoEpisodeId;
             }
         }
         
-        internal System.Nullable<long> SecondId {
+        internal System.Nullable<long> VideoSeasonId {
             get {
-                return this.secondId;
+                return this.videoSeasonId;
             }
         }
         
-        internal System.Nullable<long> ThirdId {
+        internal System.Nullable<long> VideoExtraId {
             get {
-                return this.thirdId;
+                return this.videoExtraId;
             }
         }
         
-        internal System.Nullable<long> FourthId {
+        internal System.Nullable<long> ExplicitRating {
             get {
-                return this.fourthId;
+                return this.explicitRating;
             }
         }
         
-        internal System.Nullable<long> FifthId {
+        internal System.Nullable<long> ArtCacheDeltaId {
             get {
-                return this.fifthId;
+                return this.artCacheDeltaId;
             }
         }
         
-        internal string Title {
+        internal string GroupingKey {
             get {
-                return this.title;
+                return this.groupingKey;
             }
         }
         
-        internal byte[] Data {
+        internal byte[] ArtAvailable {
             get {
-                return this.data;
+                return this.artAvailable;
             }
         }
         
-        internal byte[] Thumbnail {
+        internal byte[] CategoryTypeId {
             get {
-                return this.thumbnail;
+                return this.categoryTypeId;
             }
         }
         
@@ -156,7 +157,7 @@ namespace App.Data {
         internal static Dictionary<long, DetailRecord2> LoadAll(Database database, DbConnection connection, DbTransaction transaction = null) {
             Dictionary<long, DetailRecord2> result = new Dictionary<long, DetailRecord2>();
             // The LEFT JOIN keeps items whose grouping_key_pid is NULL or matches no
-            // [item_grouping] row, and their Title comes back null. If two grouping rows shared
+            // [item_grouping] row, and their GroupingKey comes back null. If two grouping rows shared
             // one pid, that item would appear twice and the dictionary would keep the later row.
             using (DbCommand cmd = database.CreateCommand("SELECT t.[pid], t.[artist_pid], t.[album_pid], t.[feat_artist_pid], t.[composer_pid" +
                         "], t.[video_track_pid], t.[video_movie_pid], t.[video_show_pid], t.[video_episod" +
@@ -190,51 +191,51 @@ namespace App.Data {
                     if ((artistPidOrdinal >= 0)) {
                         // The `as` conversion gives null for SQL NULL and for any value that is
                         // not a boxed long.
-                        item.parentId = ((System.Nullable<long>)(reader.IsDBNull(artistPidOrdinal) ? null : reader.GetValue(artistPidOrdinal) as System.Nullable<long>));
+                        item.artistId = ((System.Nullable<long>)(reader.IsDBNull(artistPidOrdinal) ? null : reader.GetValue(artistPidOrdinal) as System.Nullable<long>));
                     }
                     if ((albumPidOrdinal >= 0)) {
-                        item.groupId = ((System.Nullable<long>)(reader.IsDBNull(albumPidOrdinal) ? null : reader.GetValue(albumPidOrdinal) as System.Nullable<long>));
+                        item.albumId = ((System.Nullable<long>)(reader.IsDBNull(albumPidOrdinal) ? null : reader.GetValue(albumPidOrdinal) as System.Nullable<long>));
                     }
                     if ((featArtistPidOrdinal >= 0)) {
-                        item.ownerId = ((System.Nullable<long>)(reader.IsDBNull(featArtistPidOrdinal) ? null : reader.GetValue(featArtistPidOrdinal) as System.Nullable<long>));
+                        item.featArtistId = ((System.Nullable<long>)(reader.IsDBNull(featArtistPidOrdinal) ? null : reader.GetValue(featArtistPidOrdinal) as System.Nullable<long>));
                     }
                     if ((composerPidOrdinal >= 0)) {
-                        item.refId = ((System.Nullable<long>)(reader.IsDBNull(composerPidOrdinal) ? null : reader.GetValue(composerPidOrdinal) as System.Nullable<long>));
+                        item.composerId = ((System.Nullable<long>)(reader.IsDBNull(composerPidOrdinal) ? null : reader.GetValue(composerPidOrdinal) as System.Nullable<long>));
                     }
                     if ((videoTrackPidOrdinal >= 0)) {
-                        item.targetId = ((System.Nullable<long>)(reader.IsDBNull(videoTrackPidOrdinal) ? null : reader.GetValue(videoTrackPidOrdinal) as System.Nullable<long>));
+                        item.videoTrackId = ((System.Nullable<long>)(reader.IsDBNull(videoTrackPidOrdinal) ? null : reader.GetValue(videoTrackPidOrdinal) as System.Nullable<long>));
                     }
                     if ((videoMoviePidOrdinal >= 0)) {
-                        item.startId = ((System.Nullable<long>)(reader.IsDBNull(videoMoviePidOrdinal) ? null : reader.GetValue(videoMoviePidOrdinal) as System.Nullable<long>));
+                        item.videoMovieId = ((System.Nullable<long>)(reader.IsDBNull(videoMoviePidOrdinal) ? null : reader.GetValue(videoMoviePidOrdinal) as System.Nullable<long>));
                     }
                     if ((videoShowPidOrdinal >= 0)) {
-                        item.endId = ((System.Nullable<long>)(reader.IsDBNull(videoShowPidOrdinal) ? null : reader.GetValue(videoShowPidOrdinal) as System.Nullable<long>));
+                        item.videoShowId = ((System.Nullable<long>)(reader.IsDBNull(videoShowPidOrdinal) ? null : reader.GetValue(videoShowPidOrdinal) as System.Nullable<long>));
                     }
                     if ((videoEpisodePidOrdinal >= 0)) {
-                        item.firstId = ((System.Nullable<long>)(reader.IsDBNull(videoEpisodePidOrdinal) ? null : reader.GetValue(videoEpisodePidOrdinal) as System.Nullable<long>));
+                        item.videoEpisodeId = ((System.Nullable<long>)(reader.IsDBNull(videoEpisodePidOrdinal) ? null : reader.GetValue(videoEpisodePidOrdinal) as System.Nullable<long>));
                     }
                     if ((videoSeasonPidOrdinal >= 0)) {
-                        item.secondId = ((System.Nullable<long>)(reader.IsDBNull(videoSeasonPidOrdinal) ? null : reader.GetValue(videoSeasonPidOrdinal) as System.Nullable<long>));
+                        item.videoSeasonId = ((System.Nullable<long>)(reader.IsDBNull(videoSeasonPidOrdinal) ? null : reader.GetValue(videoSeasonPidOrdinal) as System.Nullable<long>));
                     }
                     if ((videoExtraPidOrdinal >= 0)) {
-                        item.thirdId = ((System.Nullable<long>)(reader.IsDBNull(videoExtraPidOrdinal) ? null : reader.GetValue(videoExtraPidOrdinal) as System.Nullable<long>));
+                        item.videoExtraId = ((System.Nullable<long>)(reader.IsDBNull(videoExtraPidOrdinal) ? null : reader.GetValue(videoExtraPidOrdinal) as System.Nullable<long>));
                     }
                     if ((explicitRatingOrdinal >= 0)) {
-                        item.fourthId = ((System.Nullable<long>)(reader.IsDBNull(explicitRatingOrdinal) ? null : reader.GetValue(explicitRatingOrdinal) as System.Nullable<long>));
+                        item.explicitRating = ((System.Nullable<long>)(reader.IsDBNull(explicitRatingOrdinal) ? null : reader.GetValue(explicitRatingOrdinal) as System.Nullable<long>));
                     }
                     if ((artCacheDeltaIdOrdinal >= 0)) {
-                        item.fifthId = ((System.Nullable<long>)(reader.IsDBNull(artCacheDeltaIdOrdinal) ? null : reader.GetValue(artCacheDeltaIdOrdinal) as System.Nullable<long>));
+                        item.artCacheDeltaId = ((System.Nullable<long>)(reader.IsDBNull(artCacheDeltaIdOrdinal) ? null : reader.GetValue(artCacheDeltaIdOrdinal) as System.Nullable<long>));
                     }
                     if ((groupingKeyOrdinal >= 0)) {
-                        // Title is null when no grouping row matched or the key is not stored as
+                        // GroupingKey is null when no grouping row matched or the key is not stored as
                         // text.
-                        item.title = ((string)(reader.IsDBNull(groupingKeyOrdinal) ? null : reader.GetValue(groupingKeyOrdinal) as string));
+                        item.groupingKey = ((string)(reader.IsDBNull(groupingKeyOrdinal) ? null : reader.GetValue(groupingKeyOrdinal) as string));
                     }
                     if ((artAvailableOrdinal >= 0)) {
-                        item.data = ((byte[])(reader.IsDBNull(artAvailableOrdinal) ? null : reader.GetValue(artAvailableOrdinal) as byte[]));
+                        item.artAvailable = ((byte[])(reader.IsDBNull(artAvailableOrdinal) ? null : reader.GetValue(artAvailableOrdinal) as byte[]));
                     }
                     if ((categoryTypePidOrdinal >= 0)) {
-                        item.thumbnail = ((byte[])(reader.IsDBNull(categoryTypePidOrdinal) ? null : reader.GetValue(categoryTypePidOrdinal) as byte[]));
+                        item.categoryTypeId = ((byte[])(reader.IsDBNull(categoryTypePidOrdinal) ? null : reader.GetValue(categoryTypePidOrdinal) as byte[]));
                     }
                     // The indexer overwrites on a repeated pid. With the pid column skipped, all
                     // rows would collapse onto key 0.
