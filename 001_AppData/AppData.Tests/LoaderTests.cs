@@ -162,10 +162,10 @@ namespace AppData.Tests
             var tracks = PageRecord2.LoadAll(database, connection);
             var track = tracks[1];
             Assert.Equal(new object[] { 10L, "Song", 180.5, 1L, 2L, 3L, 12L, 1L, 2L, "Pop", "sync", 0.5, -6.0 },
-                new object[] { track.ParentId, track.Title, track.Score, track.OwnerId, track.Revision, track.SortOrder, track.GroupId, track.Rank, track.LastEditId, track.Slug, track.Summary, track.Weight, track.Ratio });
+                new object[] { track.ParentId, track.Title, track.Duration, track.MediaType, track.ExternFormat, track.SortOrder, track.TotalAlbumTracks, track.DiskNumber, track.TotalAlbumDiscs, track.Genre, track.ExternSyncId, track.VolumeAdjustment, track.PlaybackGain });
             Assert.Null(tracks[2].ParentId);
             Assert.Null(tracks[2].Title);
-            Assert.Null(tracks[2].Ratio);
+            Assert.Null(tracks[2].PlaybackGain);
 
             var artists = TagRecord2.LoadAll(database, connection);
             Assert.Equal(2, artists.Count);

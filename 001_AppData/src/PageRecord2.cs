@@ -12,17 +12,17 @@ namespace App.Data
 		private long id;
 		private long? parentId;
 		private string title;
-		private double? score;
-		private long? ownerId;
-		private long? revision;
+		private double? duration;
+		private long? mediaType;
+		private long? externFormat;
 		private long? sortOrder;
-		private long? groupId;
-		private long? rank;
-		private long? lastEditId;
-		private string slug;
-		private string summary;
-		private double? weight;
-		private double? ratio;
+		private long? totalAlbumTracks;
+		private long? diskNumber;
+		private long? totalAlbumDiscs;
+		private string genre;
+		private string externSyncId;
+		private double? volumeAdjustment;
+		private double? playbackGain;
 		
 		internal long Id
 		{
@@ -39,19 +39,19 @@ namespace App.Data
 			get { return title; }
 		}
 
-		internal double? Score
+		internal double? Duration
 		{
-			get { return score; }
+			get { return duration; }
 		}
 
-		internal long? OwnerId
+		internal long? MediaType
 		{
-			get { return ownerId; }
+			get { return mediaType; }
 		}
 
-		internal long? Revision
+		internal long? ExternFormat
 		{
-			get { return revision; }
+			get { return externFormat; }
 		}
 
 		internal long? SortOrder
@@ -59,39 +59,39 @@ namespace App.Data
 			get { return sortOrder; }
 		}
 
-		internal long? GroupId
+		internal long? TotalAlbumTracks
 		{
-			get { return groupId; }
+			get { return totalAlbumTracks; }
 		}
 
-		internal long? Rank
+		internal long? DiskNumber
 		{
-			get { return rank; }
+			get { return diskNumber; }
 		}
 
-		internal long? LastEditId
+		internal long? TotalAlbumDiscs
 		{
-			get { return lastEditId; }
+			get { return totalAlbumDiscs; }
 		}
 
-		internal string Slug
+		internal string Genre
 		{
-			get { return slug; }
+			get { return genre; }
 		}
 
-		internal string Summary
+		internal string ExternSyncId
 		{
-			get { return summary; }
+			get { return externSyncId; }
 		}
 
-		internal double? Weight
+		internal double? VolumeAdjustment
 		{
-			get { return weight; }
+			get { return volumeAdjustment; }
 		}
 
-		internal double? Ratio
+		internal double? PlaybackGain
 		{
-			get { return ratio; }
+			get { return playbackGain; }
 		}
 
 
@@ -110,17 +110,17 @@ namespace App.Data
 				int idOrdinal = reader.GetOrdinal("track_key");
 				int parentIdOrdinal = reader.GetOrdinal("album_key");
 				int titleOrdinal = reader.GetOrdinal("name");
-				int scoreOrdinal = reader.GetOrdinal("duration");
-				int ownerIdOrdinal = reader.GetOrdinal("media_type");
-				int revisionOrdinal = reader.GetOrdinal("extern_format");
+				int durationOrdinal = reader.GetOrdinal("duration");
+				int mediaTypeOrdinal = reader.GetOrdinal("media_type");
+				int externFormatOrdinal = reader.GetOrdinal("extern_format");
 				int sortOrderOrdinal = reader.GetOrdinal("album_track_number");
-				int groupIdOrdinal = reader.GetOrdinal("total_album_tracks");
-				int rankOrdinal = reader.GetOrdinal("disk_number");
-				int lastEditIdOrdinal = reader.GetOrdinal("total_album_discs");
-				int slugOrdinal = reader.GetOrdinal("genre");
-				int summaryOrdinal = reader.GetOrdinal("extern_sync_id");
-				int weightOrdinal = reader.GetOrdinal("volume_adjustment");
-				int ratioOrdinal = reader.GetOrdinal("playback_gain");
+				int totalAlbumTracksOrdinal = reader.GetOrdinal("total_album_tracks");
+				int diskNumberOrdinal = reader.GetOrdinal("disk_number");
+				int totalAlbumDiscsOrdinal = reader.GetOrdinal("total_album_discs");
+				int genreOrdinal = reader.GetOrdinal("genre");
+				int externSyncIdOrdinal = reader.GetOrdinal("extern_sync_id");
+				int volumeAdjustmentOrdinal = reader.GetOrdinal("volume_adjustment");
+				int playbackGainOrdinal = reader.GetOrdinal("playback_gain");
 				while(reader.Read())
 				{
 					PageRecord2 record = new PageRecord2();
@@ -140,53 +140,53 @@ namespace App.Data
 					{
 						record.title = reader.IsDBNull(titleOrdinal) ? null : reader.GetValue(titleOrdinal) as string;
 					}
-					if (scoreOrdinal >= 0)
+					if (durationOrdinal >= 0)
 					{
 						// A boxed long, such as a whole-number duration, gives null here rather
 						// than being converted to double.
-						record.score = reader.IsDBNull(scoreOrdinal) ? (double?) null : reader.GetValue(scoreOrdinal) as double?;
+						record.duration = reader.IsDBNull(durationOrdinal) ? (double?) null : reader.GetValue(durationOrdinal) as double?;
 					}
-					if (ownerIdOrdinal >= 0)
+					if (mediaTypeOrdinal >= 0)
 					{
-						record.ownerId = reader.IsDBNull(ownerIdOrdinal) ? (long?) null : reader.GetValue(ownerIdOrdinal) as long?;
+						record.mediaType = reader.IsDBNull(mediaTypeOrdinal) ? (long?) null : reader.GetValue(mediaTypeOrdinal) as long?;
 					}
-					if (revisionOrdinal >= 0)
+					if (externFormatOrdinal >= 0)
 					{
-						record.revision = reader.IsDBNull(revisionOrdinal) ? (long?) null : reader.GetValue(revisionOrdinal) as long?;
+						record.externFormat = reader.IsDBNull(externFormatOrdinal) ? (long?) null : reader.GetValue(externFormatOrdinal) as long?;
 					}
 					if (sortOrderOrdinal >= 0)
 					{
 						record.sortOrder = reader.IsDBNull(sortOrderOrdinal) ? (long?) null : reader.GetValue(sortOrderOrdinal) as long?;
 					}
-					if (groupIdOrdinal >= 0)
+					if (totalAlbumTracksOrdinal >= 0)
 					{
-						record.groupId = reader.IsDBNull(groupIdOrdinal) ? (long?) null : reader.GetValue(groupIdOrdinal) as long?;
+						record.totalAlbumTracks = reader.IsDBNull(totalAlbumTracksOrdinal) ? (long?) null : reader.GetValue(totalAlbumTracksOrdinal) as long?;
 					}
-					if (rankOrdinal >= 0)
+					if (diskNumberOrdinal >= 0)
 					{
-						record.rank = reader.IsDBNull(rankOrdinal) ? (long?) null : reader.GetValue(rankOrdinal) as long?;
+						record.diskNumber = reader.IsDBNull(diskNumberOrdinal) ? (long?) null : reader.GetValue(diskNumberOrdinal) as long?;
 					}
-					if (lastEditIdOrdinal >= 0)
+					if (totalAlbumDiscsOrdinal >= 0)
 					{
-						record.lastEditId = reader.IsDBNull(lastEditIdOrdinal) ? (long?) null : reader.GetValue(lastEditIdOrdinal) as long?;
+						record.totalAlbumDiscs = reader.IsDBNull(totalAlbumDiscsOrdinal) ? (long?) null : reader.GetValue(totalAlbumDiscsOrdinal) as long?;
 					}
-					if (slugOrdinal >= 0)
+					if (genreOrdinal >= 0)
 					{
-						record.slug = reader.IsDBNull(slugOrdinal) ? null : reader.GetValue(slugOrdinal) as string;
+						record.genre = reader.IsDBNull(genreOrdinal) ? null : reader.GetValue(genreOrdinal) as string;
 					}
-					if (summaryOrdinal >= 0)
+					if (externSyncIdOrdinal >= 0)
 					{
-						record.summary = reader.IsDBNull(summaryOrdinal) ? null : reader.GetValue(summaryOrdinal) as string;
+						record.externSyncId = reader.IsDBNull(externSyncIdOrdinal) ? null : reader.GetValue(externSyncIdOrdinal) as string;
 					}
-					if (weightOrdinal >= 0)
+					if (volumeAdjustmentOrdinal >= 0)
 					{
-						record.weight = reader.IsDBNull(weightOrdinal) ? (double?) null : reader.GetValue(weightOrdinal) as double?;
+						record.volumeAdjustment = reader.IsDBNull(volumeAdjustmentOrdinal) ? (double?) null : reader.GetValue(volumeAdjustmentOrdinal) as double?;
 					}
-					if (ratioOrdinal >= 0)
+					if (playbackGainOrdinal >= 0)
 					{
 						// This is read with GetDouble instead of an as-cast, so a non-double value
 						// is left to the reader rather than becoming null.
-						record.ratio = reader.IsDBNull(ratioOrdinal) ? (double?) null : new global::System.Double?(reader.GetDouble(ratioOrdinal));
+						record.playbackGain = reader.IsDBNull(playbackGainOrdinal) ? (double?) null : new global::System.Double?(reader.GetDouble(playbackGainOrdinal));
 					}
 					// A repeated key replaces the earlier row, so the last row read wins. Without
 					// a key column every row lands on key 0.
