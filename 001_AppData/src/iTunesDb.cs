@@ -87,7 +87,7 @@ namespace App.Data
             itemCount = reader.ReadInt32();
             // MaxArtworkId comes from absolute offset 28 of the stream, whatever offset this block
             // starts at. Reading continues after those four bytes.
-            long position = reader.BaseStream.Seek(28, SeekOrigin.Begin);
+            reader.BaseStream.Seek(28, SeekOrigin.Begin);
             MaxArtworkId = reader.ReadUInt32();
 
         }
@@ -101,7 +101,7 @@ namespace App.Data
 
             // Patches the value in place at absolute offset 28 and leaves the writer just past it.
             // A null writer is ignored.
-            long position = writer.Seek(28, System.IO.SeekOrigin.Begin);
+            writer.Seek(28, System.IO.SeekOrigin.Begin);
             writer.Write((UInt32)MaxArtworkId);
         }
 
@@ -194,7 +194,7 @@ namespace App.Data
                 {
                     // Each child is serialized into memory first so its byte size is known before
                     // the header is written.
-                    memw.Write(Block.WriteChildren((Block)items[i]));
+                    memw.Write(Block.WriteChildren(items[i]));
                 }
 
                 // Header Length
@@ -295,7 +295,7 @@ namespace App.Data
             {
                 for (int i = 0; i < items.Count; i++)
                 {
-                    memw.Write(Block.WriteChildren((Block)items[i]));
+                    memw.Write(Block.WriteChildren(items[i]));
                 }
 
                 // Header Length
@@ -370,7 +370,7 @@ namespace App.Data
             {
                 for (int i = 0; i < groupList.Count; i++)
                 {
-                    memw.Write(Block.WriteChildren((Block)groupList[i]));
+                    memw.Write(Block.WriteChildren(groupList[i]));
                 }
 
                 // Header Length
