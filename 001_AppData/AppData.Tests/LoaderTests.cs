@@ -219,8 +219,8 @@ namespace AppData.Tests
 
             var infos = CompactRecord.LoadAll(database, connection);
             Assert.Equal(2, infos.Count);
-            Assert.Equal(new long?[] { 2, 3, 4, 6 }, new[] { infos[1].ParentId, infos[1].OwnerId, infos[1].ManagerId, infos[1].GroupId });
-            Assert.Null(infos[2].GroupId);
+            Assert.Equal(new long?[] { 2, 3, 4, 6 }, new[] { infos[1].ParentId, infos[1].OwnerId, infos[1].PersistentId, infos[1].Version });
+            Assert.Null(infos[2].Version);
 
             var links = ExtendedRecord.LoadAll(database, connection);
             var link = links[1];
@@ -236,7 +236,7 @@ namespace AppData.Tests
 
             var dates = SummaryRecord4.LoadAll(database, connection);
             var date = dates[1];
-            Assert.Equal(new long?[] { 2, 3, 4, 5, 6, 7 }, new[] { date.ParentId, date.OwnerId, date.ManagerId, date.GroupId, date.CategoryId, date.TypeId });
+            Assert.Equal(new long?[] { 2, 3, 4, 5, 6, 7 }, new[] { date.ParentId, date.OwnerId, date.PersistentId, date.GroupId, date.CategoryId, date.TypeId });
             Assert.Equal("item", date.Title);
             Assert.Equal(Blob, date.Thumbnail);
             Assert.Null(dates[2].TypeId);

@@ -14,7 +14,7 @@ namespace App.Data
         private long _id;
         private Nullable<long> _parentId;
         private Nullable<long> _ownerId;
-        private Nullable<long> _managerId;
+        private Nullable<long> _persistentId;
         private Nullable<long> _groupId;
         private Nullable<long> _categoryId;
         private Nullable<long> _typeId;
@@ -40,9 +40,9 @@ namespace App.Data
             get { return _ownerId; }
         }
 
-        internal Nullable<long> ManagerId
+        internal Nullable<long> PersistentId
         {
-            get { return _managerId; }
+            get { return _persistentId; }
         }
 
         internal Nullable<long> GroupId
@@ -84,7 +84,7 @@ namespace App.Data
                 var colId = reader.GetOrdinal("id");
                 var colParentId = reader.GetOrdinal("fk_db_item_modified_item_info_id");
                 var colOwnerId = reader.GetOrdinal("fk_db_item_modified_file_info_id");
-                var colManagerId = reader.GetOrdinal("persistent_id");
+                var colPersistentId = reader.GetOrdinal("persistent_id");
                 var colGroupId = reader.GetOrdinal("fk_db_item_modifyinfo_id");
                 var colCategoryId = reader.GetOrdinal("dd_operation");
                 var colTypeId = reader.GetOrdinal("fk_db_item_modified_dir_info_id");
@@ -102,8 +102,8 @@ namespace App.Data
                         loadedFromDb._parentId = reader.IsDBNull(colParentId) ? (long?) null : reader.GetValue(colParentId) as long?;
                     if (colOwnerId >= 0)
                         loadedFromDb._ownerId = reader.IsDBNull(colOwnerId) ? (long?) null : reader.GetValue(colOwnerId) as long?;
-                    if (colManagerId >= 0)
-                        loadedFromDb._managerId = reader.IsDBNull(colManagerId) ? (long?) null : reader.GetValue(colManagerId) as long?;
+                    if (colPersistentId >= 0)
+                        loadedFromDb._persistentId = reader.IsDBNull(colPersistentId) ? (long?) null : reader.GetValue(colPersistentId) as long?;
                     if (colGroupId >= 0)
                         loadedFromDb._groupId = reader.IsDBNull(colGroupId) ? (long?) null : reader.GetValue(colGroupId) as long?;
                     if (colCategoryId >= 0)
