@@ -308,10 +308,10 @@ namespace AppData.Tests
             Assert.Null(summaries[300].Author);
 
             var artists = Attachment.Load(database, connection);
-            Assert.Equal("Band", artists[8].FileName);
-            Assert.Equal(Blob, artists[8].Data);
-            Assert.Null(artists[9].FileName);
-            Assert.Null(artists[9].Data);
+            Assert.Equal("Band", artists[8].DisplayArtist);
+            Assert.Equal(Blob, artists[8].PrimaryArtLarge);
+            Assert.Null(artists[9].DisplayArtist);
+            Assert.Null(artists[9].PrimaryArtLarge);
 
             var references = RecordReference.Load(database, connection);
             Assert.Equal(3, references.Count);

@@ -433,30 +433,30 @@ namespace App.Data {
     /// </summary>
     internal class Attachment {
         
-        private long attachmentId;
+        private long artistId;
         
-        private string fileName;
+        private string displayArtist;
         
-        private byte[] data;
+        private byte[] primaryArtLarge;
         
-        internal long AttachmentId {
+        internal long ArtistId {
             get {
-                return this.attachmentId;
+                return this.artistId;
             }
         }
 
-        internal string FileName {
+        internal string DisplayArtist {
             get {
-                return this.fileName;
+                return this.displayArtist;
             }
         }
 
         /// <summary>
         /// Returns the stored array itself, not a copy.
         /// </summary>
-        internal byte[] Data {
+        internal byte[] PrimaryArtLarge {
             get {
-                return this.data;
+                return this.primaryArtLarge;
             }
         }
         
@@ -470,26 +470,26 @@ namespace App.Data {
                 select ArtistId, DisplayArtist, PrimaryArtLarge
                             from cacheartist ", connection, transaction)) {
                 using DbDataReader reader = command.ExecuteReader();
-                int attachmentIdOrdinal = reader.GetOrdinal("ArtistId");
-                int fileNameOrdinal = reader.GetOrdinal("DisplayArtist");
-                int dataOrdinal = reader.GetOrdinal("PrimaryArtLarge");
+                int artistIdOrdinal = reader.GetOrdinal("ArtistId");
+                int displayArtistOrdinal = reader.GetOrdinal("DisplayArtist");
+                int primaryArtLargeOrdinal = reader.GetOrdinal("PrimaryArtLarge");
                 while (reader.Read()) {
                     Attachment item = new Attachment();
-                    if ((attachmentIdOrdinal >= 0)) {
+                    if ((artistIdOrdinal >= 0)) {
                         // Throws on a NULL ArtistId or one not boxed as a long.
-                        item.attachmentId = ((long)(reader.GetValue(attachmentIdOrdinal)));
+                        item.artistId = ((long)(reader.GetValue(artistIdOrdinal)));
                     }
-                    if ((fileNameOrdinal >= 0)) {
+                    if ((displayArtistOrdinal >= 0)) {
                         // A NULL DisplayArtist, or a value that is not a string, gives a null
-                        // fileName.
-                        item.fileName = (reader.IsDBNull(fileNameOrdinal) ? ((string)(null)) : (reader.GetValue(fileNameOrdinal) as string));
+                        // displayArtist.
+                        item.displayArtist = (reader.IsDBNull(displayArtistOrdinal) ? ((string)(null)) : (reader.GetValue(displayArtistOrdinal) as string));
                     }
-                    if ((dataOrdinal >= 0)) {
+                    if ((primaryArtLargeOrdinal >= 0)) {
                         // A NULL PrimaryArtLarge, or a value that is not a byte array, gives null
-                        // data.
-                        item.data = (reader.IsDBNull(dataOrdinal) ? ((byte[])(null)) : (reader.GetValue(dataOrdinal) as byte[]));
+                        // primaryArtLarge.
+                        item.primaryArtLarge = (reader.IsDBNull(primaryArtLargeOrdinal) ? ((byte[])(null)) : (reader.GetValue(primaryArtLargeOrdinal) as byte[]));
                     }
-                    retval[item.attachmentId] = item;
+                    retval[item.artistId] = item;
                 }
             }
             return retval;
