@@ -11,7 +11,7 @@ using Xunit;
 namespace AppData.Tests
 {
     /// <summary>
-    /// J17: the loaders read an in-memory SQLite database made from data/tables.sql, one test per
+    /// The loaders read an in-memory SQLite database made from data/tables.sql, one test per
     /// family of tables, then the rules they all rest on.
     /// </summary>
     public class LoaderTests : IDisposable

@@ -6,7 +6,7 @@ using Xunit;
 namespace AppData.Tests
 {
     /// <summary>
-    /// J19: TagLib reads and writes a media file held in a stream. J20: storage entries.
+    /// TagLib reads and writes a media file held in a stream; storage entries.
     /// </summary>
     public class StreamAndStorageTests
     {
@@ -56,11 +56,11 @@ namespace AppData.Tests
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
-        public void StorageItemAnswersItsFlagAndAFolderIsAlwaysAFolder(bool flag)
+        public void StorageItemAnswersItsFlagAndAFolderIsAlwaysAFolder(bool isFolder)
         {
             var owner = new EntryOwner();
 
-            Assert.Equal(flag, new StorageItem("1", "a.mp3", flag, "/a.mp3", 10, null, owner).IsFolder);
+            Assert.Equal(isFolder, new StorageItem("1", "a.mp3", isFolder, "/a.mp3", 10, null, owner).IsFolder);
             Assert.True(new StorageFolder("2", "music", "/music", 0, DateTime.Now, owner).IsFolder);
         }
     }

@@ -1,4 +1,4 @@
--- The tables the loaders read (suggested in ../shared/appdata-tables.sql), without NOT NULL so a test can store a NULL id,
+-- The tables the loaders read, without NOT NULL so a test can store a NULL id,
 -- and with DOUBLE for REAL: Mono.Data.Sqlite gives Single for a REAL column, System.Data.SQLite gives Double.
 CREATE TABLE Z_17SONGS (
   id INTEGER,
