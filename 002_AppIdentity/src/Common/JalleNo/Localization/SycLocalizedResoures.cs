@@ -178,15 +178,15 @@ namespace Common.JalleNo.Localization
             switch (_GUILanguage.ToLower())
             {
                 case "en":
-                    WriteGUIAttrributes("en");
+                    WriteGUIAttributes("en");
                     break;
                 case "ru":
-                    WriteGUIAttrributes("ru");
+                    WriteGUIAttributes("ru");
                     break;
                 // Any language without its own embedded table falls back to English. Supporting a
                 // new language needs both a case here and a matching embedded resource.
                 default:
-                    WriteGUIAttrributes("en");
+                    WriteGUIAttributes("en");
                     break;
             }
         }
@@ -949,7 +949,7 @@ namespace Common.JalleNo.Localization
         /// leave their property null. Keys in the file that no case below knows are ignored. If a
         /// key appears twice, the later entry overwrites the earlier one.
         /// </summary>
-        private void WriteGUIAttrributes(string lang)
+        private void WriteGUIAttributes(string lang)
         {
             System.Reflection.Assembly _assembly = System.Reflection.Assembly.GetExecutingAssembly();
             // The manifest resource name is the default namespace, then the folder, then the
