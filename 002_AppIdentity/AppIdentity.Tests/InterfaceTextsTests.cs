@@ -8,7 +8,7 @@ using Xunit;
 namespace AppIdentity.Tests
 {
     /// <summary>
-    /// J1: the interface texts follow HKLM\...\Syc\GUILanguage. The table is built once per
+    /// The interface texts follow HKLM\...\Syc\GUILanguage. The table is built once per
     /// process, so the stored-language cases run the examples program in a process of its own.
     /// </summary>
     public class InterfaceTextsTests
