@@ -5,10 +5,10 @@ namespace DriverInstall
     /// </summary>
     public class InstallError
     {
-        public InstallError(string title, string discription)
+        public InstallError(string title, string description)
         {
             Title = title;
-            Discription = discription;
+            Description = description;
         }
 
         /// <summary>
@@ -19,6 +19,6 @@ namespace DriverInstall
         /// <summary>
         /// Text of the error
         /// </summary>
-        public string Discription { get; private set; }
+        public string Description { get; private set; }
     }
 }

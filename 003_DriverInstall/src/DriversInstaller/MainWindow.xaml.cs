@@ -397,7 +397,7 @@ namespace DriversInstaller
                 // unknown-error text and title.
                 if (errors != null && errors.Count > 0)
                 {
-                    statusText.Text = String.Format(errors[0].Discription);
+                    statusText.Text = String.Format(errors[0].Description);
                     WndwTitle = String.Format(errors[0].Title);
                 }
                 else
