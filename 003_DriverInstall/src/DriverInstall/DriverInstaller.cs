@@ -299,11 +299,11 @@ namespace DriverInstall
         {
             // The pattern is matched against the full path, not just the file name, so it can
             // match directory text; the first hit in enumeration order wins.
-            foreach (string fileNames in Directory.GetFiles(Settings.DriversInstallCacheDir))
+            foreach (string filePath in Directory.GetFiles(Settings.DriversInstallCacheDir))
             {
-                if (Regex.Match(fileNames, pattern, RegexOptions.IgnoreCase).Success)
+                if (Regex.Match(filePath, pattern, RegexOptions.IgnoreCase).Success)
                 {
-                    return fileNames;
+                    return filePath;
                 }
             }
             return string.Empty;
