@@ -171,8 +171,8 @@ namespace DriversInstaller
             RegisterManagerEvents();
             // The package URL is built from a resource format and the OS bitness, so a 64-bit
             // system gets the "64-Bit" variant and every other platform gets "32-Bit".
-            String ct = String.Format(ResourceLookup.GetString(1019), (Common.WinInterop.Helpers.SystemInfo.OsPlatform == Platform.x64) ? "64-Bit" : "32-Bit");
-            LoadUrl(ct);
+            String url = String.Format(ResourceLookup.GetString(1019), (Common.WinInterop.Helpers.SystemInfo.OsPlatform == Platform.x64) ? "64-Bit" : "32-Bit");
+            LoadUrl(url);
             // Every taskbar update in this window checks IsConnected first, so no taskbar state is
             // set unless that flag is true.
             if (ItunesInstallationManager.IsConnected)
