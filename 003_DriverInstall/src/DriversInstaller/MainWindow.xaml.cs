@@ -319,7 +319,7 @@ namespace DriversInstaller
                 }
                 // Sizes are shown in whole mebibytes, because 1048576 is 1024 * 1024. For example,
                 // 5,767,168 bytes shows as 5, and any fraction is dropped.
-                statusText.Text = String.Format(String.Format(@"&amp;#37;0i{0}&amp;#47;0i{1} ", (ulong)(bytesDone / 1048576), (ulong)(bytesTotal / 1048576), SycLocalizedResoures.Current.DiContentProgress));
+                statusText.Text = String.Format(String.Format(@"&amp;#37;0i{0}&amp;#47;0i{1} ", bytesDone / 1048576, bytesTotal / 1048576, SycLocalizedResoures.Current.DiContentProgress));
                 WndwTitle = String.Format(String.Format(ResourceLookup.GetString(2630), percentage, SycLocalizedResoures.Current.DiTitleProgress));
                 //set progess percentage
                 progressBar.Value = percentage;
