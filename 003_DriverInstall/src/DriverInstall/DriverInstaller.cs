@@ -111,7 +111,7 @@ namespace DriverInstall
                     process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 }
 
-                bool rValue = process.Start();
+                process.Start();
                 process.WaitForExit();
             }
             catch (Exception ex)
@@ -143,7 +143,7 @@ namespace DriverInstall
         {
             // The install runs on a pool thread while InstallDrivers blocks on
             // m_DriversInstallingEvent, which serializes the steps.
-            bool rValue = ThreadPool.QueueUserWorkItem(
+            ThreadPool.QueueUserWorkItem(
                 state => this.InstallDriversAsAdmin());
         }
 
@@ -155,7 +155,7 @@ namespace DriverInstall
         /// <param name="noPrompt">true or false</param>
         private void ProcessDriversInstallFile(string filePath, bool silent = true, bool noPrompt = false)
         {
-            bool rValue = ThreadPool.QueueUserWorkItem(
+            ThreadPool.QueueUserWorkItem(
                 state => this.InstallDriver(filePath, silent, noPrompt));
         }
 
@@ -195,7 +195,7 @@ namespace DriverInstall
                         process.StartInfo.Verb = "runas";
                     }
 
-                    bool rValue = process.Start();
+                    process.Start();
                     process.WaitForExit();
 
                     // The finally block still runs after this return, so the installed event fires
@@ -216,7 +216,7 @@ namespace DriverInstall
                     {
                         this.OnInstalledFile(Path.GetFileName(filePath));
                     }
-                    bool rValue = this.m_DriversInstallingEvent.Set();
+                    this.m_DriversInstallingEvent.Set();
 
                     if (process != null)
                     {
@@ -236,9 +236,8 @@ namespace DriverInstall
 
             // Each step waits for the pool thread to set the event and then resets it, so only one
             // installer runs at a time and the next wait does not pass at once.
-            bool rValue;
-            rValue = this.m_DriversInstallingEvent.WaitOne();
-            rValue = this.m_DriversInstallingEvent.Reset();
+            this.m_DriversInstallingEvent.WaitOne();
+            this.m_DriversInstallingEvent.Reset();
 
             // Order is fixed: loaded driver, then application support, mobile device support and
             // Bonjour packages, each group in the order of its name list.
@@ -246,16 +245,16 @@ namespace DriverInstall
             {
                 this.ProcessDriversInstallFile(Path.Combine(Settings.DriversInstallCacheDir, item), true, true);
 
-                rValue = this.m_DriversInstallingEvent.WaitOne();
-                rValue = this.m_DriversInstallingEvent.Reset();
+                this.m_DriversInstallingEvent.WaitOne();
+                this.m_DriversInstallingEvent.Reset();
             }
 
             foreach (string item in this.ExtractSupportMSIPaths(Settings.MobileDeviceSupportNames))
             {
                 this.ProcessDriversInstallFile(Path.Combine(Settings.DriversInstallCacheDir, item), true, true);
 
-                rValue = this.m_DriversInstallingEvent.WaitOne();
-                rValue = this.m_DriversInstallingEvent.Reset();
+                this.m_DriversInstallingEvent.WaitOne();
+                this.m_DriversInstallingEvent.Reset();
             }
 
             #region Drivers
@@ -264,14 +263,14 @@ namespace DriverInstall
             {
                 this.ProcessDriversInstallFile(Path.Combine(Settings.DriversInstallCacheDir, item), true, true);
 
-                rValue = this.m_DriversInstallingEvent.WaitOne();
-                rValue = this.m_DriversInstallingEvent.Reset();
+                this.m_DriversInstallingEvent.WaitOne();
+                this.m_DriversInstallingEvent.Reset();
             }
 
             #endregion Drivers
 
             // Delete the extracted drivers
-            bool sRValue = this.ClearDriverCache();
+            this.ClearDriverCache();
 
             // The completion event is posted to the WPF dispatcher so UpdateFinished handlers run
             // on the UI thread; Application.Current must be set.
@@ -318,7 +317,7 @@ namespace DriverInstall
 
             // The return code is not checked; on failure the buffer may stay empty and an empty
             // string is returned.
-            int rValue = SHGetFolderPath(IntPtr.Zero, COMMON_DESKTOP_FOLDER, IntPtr.Zero, 0, path);
+            SHGetFolderPath(IntPtr.Zero, COMMON_DESKTOP_FOLDER, IntPtr.Zero, 0, path);
 
             return path.ToString();
         }

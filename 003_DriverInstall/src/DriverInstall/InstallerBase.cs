@@ -124,7 +124,7 @@ namespace DriverInstall
             // found.
             if (this.FindProcess(out process, processName))
             {
-                bool success = this.KillProcess(process);
+                this.KillProcess(process);
             }
         }
     }
