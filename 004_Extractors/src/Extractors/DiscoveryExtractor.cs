@@ -225,7 +225,7 @@ namespace Extractors
 
             // The token is requested from the same host the page came from.
             string adaynonrialtoken_domainextracted = new Uri(url).Host;
-            string adaynonrialtoken = c30f66148833fa099e9d6c62db4ab4179($@"https://{adaynonrialtoken_domainextracted}/anonymous?authRel=authorization&client_id={apiClientId}&redirectUri=https://fusion.ddmcdn.com/app/mercury-sdk/180/redirectHandler.html?https://{adaynonrialtoken_domainextracted}");
+            string adaynonrialtoken = FetchString($@"https://{adaynonrialtoken_domainextracted}/anonymous?authRel=authorization&client_id={apiClientId}&redirectUri=https://fusion.ddmcdn.com/app/mercury-sdk/180/redirectHandler.html?https://{adaynonrialtoken_domainextracted}");
             if (string.IsNullOrEmpty(adaynonrialtoken))
                 return null;
 
@@ -243,7 +243,7 @@ namespace Extractors
                     return null;
 
                 // The stream record is requested with the anonymous token as a bearer credential.
-                string videodata = c30f66148833fa099e9d6c62db4ab4179($@"https://api.discovery.com/v1/streaming/video/{videoInfo.VideoId}", $"Bearer {access_token}");
+                string videodata = FetchString($@"https://api.discovery.com/v1/streaming/video/{videoInfo.VideoId}", $"Bearer {access_token}");
                 if (string.IsNullOrEmpty(videodata))
                     return null;
 
@@ -302,7 +302,7 @@ namespace Extractors
                         // not downloaded.
                         if (!videoInfo.Tts.ContainsKey(locale))
                         {
-                            string caption_content = c30f66148833fa099e9d6c62db4ab4179(options["fileUrl"].ToString());
+                            string caption_content = FetchString(options["fileUrl"].ToString());
                             if (!string.IsNullOrEmpty(caption_content))
                             {
                                 videoInfo.Tts.Add(locale, caption_content);
@@ -330,7 +330,7 @@ namespace Extractors
             if (string.IsNullOrEmpty(url))
                 return hls.Values;
 
-            string manifest = c30f66148833fa099e9d6c62db4ab4179(url);
+            string manifest = FetchString(url);
             if (string.IsNullOrEmpty(manifest))
                 return hls.Values;
             try
@@ -440,7 +440,7 @@ namespace Extractors
         private string[] GetPageLines(string url)
         {
             string[] packets = new string[0];
-            string code = c30f66148833fa099e9d6c62db4ab4179(url);
+            string code = FetchString(url);
             if (!string.IsNullOrEmpty(code))
             {
                 if (code.Contains('\n'))

@@ -120,22 +120,22 @@ namespace Extractors
         /// when it is given. A failed fetch gives an empty string, which every caller treats as
         /// "no page".
         /// </summary>
-        protected string c30f66148833fa099e9d6c62db4ab4179(string url, string authorization = null)
+        protected string FetchString(string url, string authorization = null)
         {
             byte[] buffer = new byte[0];
             int length = ReadResponse(url, authorization, ref buffer);
             return length < 0 ? string.Empty : Encoding.UTF8.GetString(buffer, 0, length);
         }
 
-        protected string GetPageContent(string url) => c30f66148833fa099e9d6c62db4ab4179(url);
+        protected string GetPageContent(string url) => FetchString(url);
 
-        protected string DownloadString(string url) => c30f66148833fa099e9d6c62db4ab4179(url);
+        protected string DownloadString(string url) => FetchString(url);
 
-        protected string DownloadPage(string url) => c30f66148833fa099e9d6c62db4ab4179(url);
+        protected string DownloadPage(string url) => FetchString(url);
 
-        protected string Get(string url) => c30f66148833fa099e9d6c62db4ab4179(url);
+        protected string Get(string url) => FetchString(url);
 
-        protected virtual string DownloadText(string url) => c30f66148833fa099e9d6c62db4ab4179(url);
+        protected virtual string DownloadText(string url) => FetchString(url);
 
         /// <summary>
         /// Reads the response body at the address into buffer, growing it when it is too small,
