@@ -427,7 +427,7 @@ namespace Extractors
                 byte[] tmp = new byte[0];
                 foreach (HlsVariant hlscontainer in hls.Values)
                 {
-                    bool bin = hlscontainer.c04e1c0ba6bf8deabea682c44ed972615(ref tmp);
+                    bool bin = hlscontainer.LoadChunks(ref tmp);
                 }
             }
             catch (Exception) { }

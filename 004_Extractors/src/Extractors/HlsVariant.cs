@@ -15,7 +15,7 @@ namespace Extractors {
         /// are resolved against ChunksUrl. Gives false when the list cannot be fetched or names
         /// no segment; Chunks is then left as it was.
         /// </summary>
-        public bool c04e1c0ba6bf8deabea682c44ed972615 (ref byte[] buffer) {
+        public bool LoadChunks (ref byte[] buffer) {
             if (string.IsNullOrEmpty (ChunksUrl)) {
                 return false;
             }
