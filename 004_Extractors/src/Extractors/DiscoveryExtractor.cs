@@ -67,19 +67,19 @@ namespace Extractors
                 Tts = new Dictionary<string, string>(),
             };
 
-            string[] packets = GetPageLines(url);
+            string[] lines = GetPageLines(url);
             // An empty page, or one with no newline, gives no lines here.
-            if (packets.Length < 1)
+            if (lines.Length < 1)
                 return null;
 
             string configstring = string.Empty;
-            foreach (string packet in packets)
+            foreach (string line in lines)
             {
-                if (packet.Contains("DOMContentLoaded"))
+                if (line.Contains("DOMContentLoaded"))
                 {
                     // The lazy match ends at the first "};" on the line that mentions
                     // DOMContentLoaded. Only the first such line is examined.
-                    Match pageconfig = Regex.Match(packet, @"window\.__reactTransmitPacket\s*=\s*(?<json>\{.+?\});");
+                    Match pageconfig = Regex.Match(line, @"window\.__reactTransmitPacket\s*=\s*(?<json>\{.+?\});");
                     if (!pageconfig.Success)
                         return null;
                     configstring = pageconfig.Groups["json"].Value;
@@ -95,19 +95,19 @@ namespace Extractors
             string apiClientId = string.Empty;
             try
             {
-                Dictionary<string, object> parametr_pairs;
-                if ((parametr_pairs = new JavaScriptSerializer().Deserialize(configstring, typeof(object)) as Dictionary<string, object>) == null || !parametr_pairs.ContainsKey("layout"))
+                Dictionary<string, object> config_pairs;
+                if ((config_pairs = new JavaScriptSerializer().Deserialize(configstring, typeof(object)) as Dictionary<string, object>) == null || !config_pairs.ContainsKey("layout"))
                     return null;
 
                 Dictionary<string, object> layout_pairs;
-                if ((layout_pairs = parametr_pairs["layout"] as Dictionary<string, object>) == null)
+                if ((layout_pairs = config_pairs["layout"] as Dictionary<string, object>) == null)
                     return null;
 
-                if (!parametr_pairs.ContainsKey("application"))
+                if (!config_pairs.ContainsKey("application"))
                     return null;
                 
                 Dictionary<string, object> application_pairs;
-                if ((application_pairs = parametr_pairs["application"] as Dictionary<string, object>) == null || !application_pairs.ContainsKey("apiClientId"))
+                if ((application_pairs = config_pairs["application"] as Dictionary<string, object>) == null || !application_pairs.ContainsKey("apiClientId"))
                     return null;
 
                 string api_clientid;
@@ -203,13 +203,13 @@ namespace Extractors
                     }
                 }
 
-                Dictionary<string, object> description_author;
-                if (video_item.ContainsKey("show") && (description_author = video_item["show"] as Dictionary<string, object>) != null)
+                Dictionary<string, object> show_pairs;
+                if (video_item.ContainsKey("show") && (show_pairs = video_item["show"] as Dictionary<string, object>) != null)
                 {
-                    if (description_author.ContainsKey("name"))
+                    if (show_pairs.ContainsKey("name"))
                     {
                         string author;
-                        if ((author = description_author["name"] as string) != null && !string.IsNullOrEmpty(author))
+                        if ((author = show_pairs["name"] as string) != null && !string.IsNullOrEmpty(author))
                         {
                             videoInfo.Author = author;
                         }
@@ -224,22 +224,22 @@ namespace Extractors
                 return null;
 
             // The token is requested from the same host the page came from.
-            string adaynonrialtoken_domainextracted = new Uri(url).Host;
-            string adaynonrialtoken = FetchString($@"https://{adaynonrialtoken_domainextracted}/anonymous?authRel=authorization&client_id={apiClientId}&redirectUri=https://fusion.ddmcdn.com/app/mercury-sdk/180/redirectHandler.html?https://{adaynonrialtoken_domainextracted}");
-            if (string.IsNullOrEmpty(adaynonrialtoken))
+            string tokenHost = new Uri(url).Host;
+            string tokenResponse = FetchString($@"https://{tokenHost}/anonymous?authRel=authorization&client_id={apiClientId}&redirectUri=https://fusion.ddmcdn.com/app/mercury-sdk/180/redirectHandler.html?https://{tokenHost}");
+            if (string.IsNullOrEmpty(tokenResponse))
                 return null;
 
             try
             {
-                Dictionary<string, object> annonymous_pairs;
-                if ((annonymous_pairs = new JavaScriptSerializer().Deserialize(adaynonrialtoken, typeof(object)) as Dictionary<string, object>) == null)
+                Dictionary<string, object> token_pairs;
+                if ((token_pairs = new JavaScriptSerializer().Deserialize(tokenResponse, typeof(object)) as Dictionary<string, object>) == null)
                     return null;
 
-                if (!annonymous_pairs.ContainsKey("access_token"))
+                if (!token_pairs.ContainsKey("access_token"))
                     return null;
 
                 string access_token;
-                if ((access_token = annonymous_pairs["access_token"] as string) == null || string.IsNullOrEmpty(access_token))
+                if ((access_token = token_pairs["access_token"] as string) == null || string.IsNullOrEmpty(access_token))
                     return null;
 
                 // The stream record is requested with the anonymous token as a bearer credential.
@@ -247,15 +247,15 @@ namespace Extractors
                 if (string.IsNullOrEmpty(videodata))
                     return null;
 
-                Dictionary<string, object> contest_pairs;
-                if ((contest_pairs = new JavaScriptSerializer().Deserialize(videodata, typeof(object)) as Dictionary<string, object>) == null)
+                Dictionary<string, object> stream_pairs;
+                if ((stream_pairs = new JavaScriptSerializer().Deserialize(videodata, typeof(object)) as Dictionary<string, object>) == null)
                     return null;
 
-                if (!contest_pairs.ContainsKey("streamUrl"))
+                if (!stream_pairs.ContainsKey("streamUrl"))
                     return null;
 
                 string streamurl;
-                if ((streamurl = contest_pairs["streamUrl"] as string) == null || string.IsNullOrEmpty(streamurl))
+                if ((streamurl = stream_pairs["streamUrl"] as string) == null || string.IsNullOrEmpty(streamurl))
                     return null;
 
                 // Without at least one variant there is nothing to download, so no item is
@@ -278,7 +278,7 @@ namespace Extractors
                 }
 
                 IEnumerable<object> captions;
-                if (contest_pairs.ContainsKey("captions") && (captions = (contest_pairs["captions"] as System.Collections.IEnumerable)?.Cast<object>()) != null)
+                if (stream_pairs.ContainsKey("captions") && (captions = (stream_pairs["captions"] as System.Collections.IEnumerable)?.Cast<object>()) != null)
                 {
                     // Keeps only captions that have a non-empty file URL and a file type
                     // containing "srt" or "vtt".
@@ -364,7 +364,7 @@ namespace Extractors
                                 ulong abandwidth;
                                 // A failed parse leaves the bandwidth at 0, which later gives a
                                 // file size of 0.
-                                bool bjt = ulong.TryParse(bwidth.Groups["bandwidth"].Value, out abandwidth);
+                                ulong.TryParse(bwidth.Groups["bandwidth"].Value, out abandwidth);
                                 hlscontainer.Bandwidth = abandwidth;
                             }
                             Match codcs = Regex.Match(data, "codecs=\"(?<codecs>.*?)\"");
@@ -377,7 +377,7 @@ namespace Extractors
                                 double aframerate;
                                 // Commas become dots and the invariant culture is used, so "29,97"
                                 // and "29.97" both parse as 29.97 whatever the machine's locale.
-                                bool bfjt = double.TryParse(frate.Groups["framerate"].Value.Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out aframerate);
+                                double.TryParse(frate.Groups["framerate"].Value.Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out aframerate);
                                 hlscontainer.FrameRate = aframerate;
                             }
 
@@ -385,9 +385,9 @@ namespace Extractors
                             if (rsolution.Success)
                             {
                                 int awidth;
-                                bool zwidth = int.TryParse(rsolution.Groups["width"].Value, out awidth);
+                                int.TryParse(rsolution.Groups["width"].Value, out awidth);
                                 int aheight;
-                                bool zhidth = int.TryParse(rsolution.Groups["height"].Value, out aheight);
+                                int.TryParse(rsolution.Groups["height"].Value, out aheight);
                                 hlscontainer.Width = awidth;
                                 hlscontainer.Height = aheight;
                             }
@@ -424,10 +424,10 @@ namespace Extractors
                     }
 	            }
 
-                byte[] tmp = new byte[0];
+                byte[] buffer = new byte[0];
                 foreach (HlsVariant hlscontainer in hls.Values)
                 {
-                    bool bin = hlscontainer.LoadChunks(ref tmp);
+                    hlscontainer.LoadChunks(ref buffer);
                 }
             }
             catch (Exception) { }
@@ -439,15 +439,15 @@ namespace Extractors
 
         private string[] GetPageLines(string url)
         {
-            string[] packets = new string[0];
-            string code = FetchString(url);
-            if (!string.IsNullOrEmpty(code))
+            string[] lines = new string[0];
+            string page = FetchString(url);
+            if (!string.IsNullOrEmpty(page))
             {
-                if (code.Contains('\n'))
-                    packets = code.Split('\n');
+                if (page.Contains('\n'))
+                    lines = page.Split('\n');
             }
 
-            return packets;
+            return lines;
         }
     }
 }
