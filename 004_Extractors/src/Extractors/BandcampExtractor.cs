@@ -46,23 +46,22 @@ namespace Extractors {
                     Tags = new List<string>(),
                     Tts = new Dictionary<string, string>()
                 };
-                string[] array = GetPageLines(url);
-                if (array.Length < 1)
+                string[] lines = GetPageLines(url);
+                if (lines.Length < 1)
                 {
                     return downloadItem;
                 }
                 try
                 {
-                    string text = string.Empty;
-                    string[] array2 = array;
-                    foreach (string text2 in array2)
+                    string trackInfoJson = string.Empty;
+                    foreach (string line in lines)
                     {
                         // The checks are exclusive per line, so a line holding both a title and a
                         // meta tag only feeds the title. A later matching line overwrites an
                         // earlier value.
-                        if (text2.Contains("<title>"))
+                        if (line.Contains("<title>"))
                         {
-                            Match match = Regex.Match(text2, "<title>(.*)</title>");
+                            Match match = Regex.Match(line, "<title>(.*)</title>");
                             if (match.Success)
                             {
                                 itemTitle = match.Groups[1].ToString();
@@ -74,73 +73,73 @@ namespace Extractors {
                                 }
                             }
                         }
-                        else if (text2.Contains("og:image"))
+                        else if (line.Contains("og:image"))
                         {
                             // The greedy capture runs to the last quote on the line. Any
                             // attributes after content on the same line end up in the value.
-                            Match match2 = Regex.Match(text2, "content=\"(.*)\"");
-                            if (match2.Success)
+                            Match match = Regex.Match(line, "content=\"(.*)\"");
+                            if (match.Success)
                             {
-                                videoInfo.PreviewUrl = match2.Groups[1].ToString();
+                                videoInfo.PreviewUrl = match.Groups[1].ToString();
                             }
                         }
-                        else if (text2.Contains("og:site_name"))
+                        else if (line.Contains("og:site_name"))
                         {
-                            Match match3 = Regex.Match(text2, "content=\"(.*)\"");
-                            if (match3.Success)
+                            Match match = Regex.Match(line, "content=\"(.*)\"");
+                            if (match.Success)
                             {
-                                videoInfo.Author = match3.Groups[1].ToString();
+                                videoInfo.Author = match.Groups[1].ToString();
                             }
                         }
-                        else if (text2.Contains("trackinfo:"))
+                        else if (line.Contains("trackinfo:"))
                         {
                             // The greedy capture runs to the last comma on the line, so this only
                             // works when the whole trackinfo array sits on one line and is
                             // followed by a comma there.
-                            Match match4 = Regex.Match(text2, "trackinfo:(?:\\s+)?(.*),");
-                            if (match4.Success)
+                            Match match = Regex.Match(line, "trackinfo:(?:\\s+)?(.*),");
+                            if (match.Success)
                             {
-                                text = match4.Groups[1].ToString();
+                                trackInfoJson = match.Groups[1].ToString();
                             }
                         }
                     }
-                    if (string.IsNullOrEmpty(text))
+                    if (string.IsNullOrEmpty(trackInfoJson))
                     {
                         return downloadItem;
                     }
-                    dynamic obj = new JavaScriptSerializer().Deserialize(text, typeof(object));
+                    dynamic trackInfo = new JavaScriptSerializer().Deserialize(trackInfoJson, typeof(object));
                     // A track page is expected to hold a one-element array, and only the first
                     // entry is read.
-                    if (!obj.Equals(null) && !obj[0].Equals(null))
+                    if (!trackInfo.Equals(null) && !trackInfo[0].Equals(null))
                     {
-                        Dictionary<string, object> dictionary = obj[0] as Dictionary<string, object>;
-                        if (dictionary == null)
+                        Dictionary<string, object> track = trackInfo[0] as Dictionary<string, object>;
+                        if (track == null)
                         {
                             return downloadItem;
                         }
-                        if (dictionary.ContainsKey("track_id"))
+                        if (track.ContainsKey("track_id"))
                         {
-                            videoInfo.VideoId = dictionary["track_id"]?.ToString();
+                            videoInfo.VideoId = track["track_id"]?.ToString();
                         }
-                        if (dictionary.ContainsKey("title"))
+                        if (track.ContainsKey("title"))
                         {
-                            videoInfo.Title = dictionary["title"]?.ToString();
+                            videoInfo.Title = track["title"]?.ToString();
                         }
-                        if (dictionary.ContainsKey("duration"))
+                        if (track.ContainsKey("duration"))
                         {
                             // A comma is turned into a dot before the invariant parse, so "215,5"
-                            // reads as 215.5. If parsing fails, result stays 0 and the duration
+                            // reads as 215.5. If parsing fails, duration stays 0 and so Duration
                             // becomes 0.
-                            bool flag = double.TryParse(dictionary["duration"]?.ToString().Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var result);
+                            double.TryParse(track["duration"]?.ToString().Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var duration);
                             // Math.Round rounds halves to even, so 215.5 becomes 216, 214.5
                             // becomes 214, and 215.3 becomes 215.
-                            videoInfo.Duration = (uint)Math.Round(result);
+                            videoInfo.Duration = (uint)Math.Round(duration);
                         }
                         // Every non-empty value in the file map becomes its own stream, in the
                         // dictionary's order. All of them get the same fixed itag and a zero size.
-                        if (dictionary.ContainsKey("file") && dictionary["file"] != null && dictionary["file"] is Dictionary<string, object> dictionary2)
+                        if (track.ContainsKey("file") && track["file"] != null && track["file"] is Dictionary<string, object> files)
                         {
-                            foreach (KeyValuePair<string, object> keyValuePair in dictionary2)
+                            foreach (KeyValuePair<string, object> keyValuePair in files)
                             {
                                 if (!string.IsNullOrEmpty(keyValuePair.Value?.ToString()))
                                 {
@@ -168,101 +167,100 @@ namespace Extractors {
             // album
             else if (IsAlbumUrl(url))
             {
-                string[] array3 = GetPageLines(url);
-                if (array3.Length < 1)
+                string[] lines = GetPageLines(url);
+                if (lines.Length < 1)
                 {
                     return downloadItem;
                 }
                 try
                 {
-                    string text3 = string.Empty;
-                    string text4 = string.Empty;
-                    string text5 = string.Empty;
-                    string[] array4 = array3;
-                    foreach (string text6 in array4)
+                    string coverUrl = string.Empty;
+                    string artist = string.Empty;
+                    string trackInfoJson = string.Empty;
+                    foreach (string line in lines)
                     {
-                        if (text6.Contains("<title>"))
+                        if (line.Contains("<title>"))
                         {
-                            Match match5 = Regex.Match(text6, "<title>(.*)</title>");
-                            if (match5.Success)
+                            Match match = Regex.Match(line, "<title>(.*)</title>");
+                            if (match.Success)
                             {
-                                itemTitle = match5.Groups[1].ToString();
+                                itemTitle = match.Groups[1].ToString();
                                 if (itemTitle.Contains(" |"))
                                 {
                                     itemTitle = itemTitle.Substring(0, itemTitle.LastIndexOf(" |", StringComparison.Ordinal));
                                 }
                             }
                         }
-                        else if (text6.Contains("og:image"))
+                        else if (line.Contains("og:image"))
                         {
-                            Match match6 = Regex.Match(text6, "content=\"(.*)\"");
-                            if (match6.Success)
+                            Match match = Regex.Match(line, "content=\"(.*)\"");
+                            if (match.Success)
                             {
-                                text3 = match6.Groups[1].ToString();
+                                coverUrl = match.Groups[1].ToString();
                             }
                         }
-                        else if (text6.Contains("og:site_name"))
+                        else if (line.Contains("og:site_name"))
                         {
-                            Match match7 = Regex.Match(text6, "content=\"(.*)\"");
-                            if (match7.Success)
+                            Match match = Regex.Match(line, "content=\"(.*)\"");
+                            if (match.Success)
                             {
-                                text4 = match7.Groups[1].ToString();
+                                artist = match.Groups[1].ToString();
                             }
                         }
-                        else if (text6.Contains("trackinfo:"))
+                        else if (line.Contains("trackinfo:"))
                         {
-                            Match match8 = Regex.Match(text6, "trackinfo:(?:\\s+)?(.*),");
-                            if (match8.Success)
+                            Match match = Regex.Match(line, "trackinfo:(?:\\s+)?(.*),");
+                            if (match.Success)
                             {
-                                text5 = match8.Groups[1].ToString();
+                                trackInfoJson = match.Groups[1].ToString();
                             }
                         }
                     }
-                    if (string.IsNullOrEmpty(text5))
+                    if (string.IsNullOrEmpty(trackInfoJson))
                     {
                         return downloadItem;
                     }
-                    dynamic obj2 = new JavaScriptSerializer().Deserialize(text5, typeof(object));
-                    if (!obj2.Equals(null))
+                    dynamic trackInfo = new JavaScriptSerializer().Deserialize(trackInfoJson, typeof(object));
+                    if (!trackInfo.Equals(null))
                     {
                         // Each trackinfo entry becomes one VideoInfo. Cover and artist come from
                         // the album page and are shared by every track.
-                        foreach (dynamic obj3 in obj2)
+                        foreach (dynamic entry in trackInfo)
                         {
                             // Null or non-object entries are skipped, so the album can end up with
                             // fewer items than trackinfo holds.
-                            if (obj3 == null || !(obj3 is Dictionary<string, object>))
+                            if (entry == null || !(entry is Dictionary<string, object>))
                             {
                                 continue;
                             }
                             VideoInfo videoInfo = new VideoInfo {
-                                PreviewUrl = text3,
-                                Author = text4,
+                                PreviewUrl = coverUrl,
+                                Author = artist,
                                 Description = string.Empty,
                                 Tags = new List<string>(),
                                 Tts = new Dictionary<string, string>()
                             };
-                            Dictionary<string, object> dictionary3 = (Dictionary<string, object>)obj3;
-                            if (dictionary3.ContainsKey("title_link"))
+                            Dictionary<string, object> track = (Dictionary<string, object>)entry;
+                            if (track.ContainsKey("title_link"))
                             {
-                                videoInfo.InitialUrl = $"https://{new Uri(url).Host}{dictionary3["title_link"]}";
+                                videoInfo.InitialUrl = $"https://{new Uri(url).Host}{track["title_link"]}";
                             }
-                            if (dictionary3.ContainsKey("track_id"))
+                            if (track.ContainsKey("track_id"))
                             {
-                                videoInfo.VideoId = dictionary3["track_id"]?.ToString();
+                                videoInfo.VideoId = track["track_id"]?.ToString();
                             }
-                            if (dictionary3.ContainsKey("title"))
+                            if (track.ContainsKey("title"))
                             {
-                                videoInfo.Title = dictionary3["title"]?.ToString();
+                                videoInfo.Title = track["title"]?.ToString();
                             }
-                            if (dictionary3.ContainsKey("duration"))
+                            if (track.ContainsKey("duration"))
                             {
-                                bool flag2 = double.TryParse(dictionary3["duration"]?.ToString().Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var result2);
-                                videoInfo.Duration = (uint)Math.Round(result2);
+                                double.TryParse(track["duration"]?.ToString().Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var duration);
+                                videoInfo.Duration = (uint)Math.Round(duration);
                             }
-                            if (dictionary3.ContainsKey("file") && dictionary3["file"] != null && dictionary3["file"] is Dictionary<string, object> dictionary4)
+                            if (track.ContainsKey("file") && track["file"] != null && track["file"] is Dictionary<string, object> files)
                             {
-                                foreach (KeyValuePair<string, object> item in dictionary4)
+                                foreach (KeyValuePair<string, object> item in files)
                                 {
                                     if (!string.IsNullOrEmpty(item.Value?.ToString()))
                                     {
@@ -295,12 +293,12 @@ namespace Extractors {
         private string[] GetPageLines(string url)
         {
             string[] result = new string[0];
-            string text = GetPageContent(url);
+            string page = GetPageContent(url);
             // Content with no newline at all yields an empty array, and Extract then returns the
             // bare item with no tracks.
-            if (!string.IsNullOrEmpty(text) && text.Contains('\n'))
+            if (!string.IsNullOrEmpty(page) && page.Contains('\n'))
             {
-                result = text.Split('\n');
+                result = page.Split('\n');
             }
             return result;
         }
