@@ -17,7 +17,7 @@ namespace JalleNo.Model.Artworks
 		{
 			string mistakeArtistReady = RRL(mistakeArtist, true);
 			string mistakeTitleReady = RRL(mistakeTitle, true);
-			bool change = false;
+			bool matched = false;
 			string Title = null;
 			string Artist = null;
 			string Album = null;
@@ -45,24 +45,24 @@ namespace JalleNo.Model.Artworks
 								break;
 							}
 							string trackTitleSpotify = Regex.Replace(parsedResponse["tracks"]["items"][i]["name"].ToString(), _patternSupportSymbols, "+").ToLower();
-							var spTrackItem = mistakeTitleReady.Split(new char[] { '+' }).ToList();
-							int spTrackItemSpotifyCount = 0;
+							var titleWords = mistakeTitleReady.Split(new char[] { '+' }).ToList();
+							int matchedWordCount = 0;
 							// A multi-word title (joined by '+' with none at the ends) must
 							// contain every search word; otherwise one shared word is enough.
 							if (trackTitleSpotify.Contains("+") && !trackTitleSpotify.StartsWith("+") && !trackTitleSpotify.EndsWith("+"))
 							{
-								foreach (string spotifyItem in spTrackItem)
+								foreach (string word in titleWords)
 								{
-									if (trackTitleSpotify.Contains(spotifyItem)) spTrackItemSpotifyCount++;
+									if (trackTitleSpotify.Contains(word)) matchedWordCount++;
 								}
-								if (spTrackItemSpotifyCount == spTrackItem.Count)
+								if (matchedWordCount == titleWords.Count)
 								{
 									// The artist is compared against the album's first artist, but
 									// the reported Artist is the track's first artist.
 									artistLevenshteinDistance = GetLevenshteinDistance(mistakeArtistReady, RRL(parsedResponse["tracks"]["items"][i]["album"]["artists"][0]["name"].ToString(), false));
 									if (artistLevenshteinDistance <= 1)
 									{
-										change = true;
+										matched = true;
 										Title = parsedResponse["tracks"]["items"][i]["name"]?.ToString();
 										Artist = parsedResponse["tracks"]["items"][i]["artists"][0]["name"]?.ToString();
 										Album = parsedResponse["tracks"]["items"][i]["album"]["name"]?.ToString();
@@ -75,14 +75,14 @@ namespace JalleNo.Model.Artworks
 							}
 							else
 							{
-								foreach (string spotifyItem in spTrackItem)
+								foreach (string word in titleWords)
 								{
-									if (trackTitleSpotify.Contains(spotifyItem))
+									if (trackTitleSpotify.Contains(word))
 									{
 										artistLevenshteinDistance = GetLevenshteinDistance(mistakeArtistReady, RRL(parsedResponse["tracks"]["items"][i]["album"]["artists"][0]["name"].ToString(), false));
 										if (artistLevenshteinDistance <= 1)
 										{
-											change = true;
+											matched = true;
 											Title = parsedResponse["tracks"]["items"][i]["name"]?.ToString();
 											Artist = parsedResponse["tracks"]["items"][i]["artists"][0]["name"]?.ToString();
 											Album = parsedResponse["tracks"]["items"][i]["album"]["name"]?.ToString();
@@ -100,7 +100,7 @@ namespace JalleNo.Model.Artworks
 					}
 				}
 			}
-			return new Tuple<bool, string, string, string, string, string, int>(change, Artist, Title, Album, Cover, Year, Track);
+			return new Tuple<bool, string, string, string, string, string, int>(matched, Artist, Title, Album, Cover, Year, Track);
 		}
 	}
 }

@@ -42,7 +42,7 @@ namespace JalleNo.Model.Artworks
                 artists.Add(RRL(artist, true));
             }
 
-            bool fond = false;
+            bool found = false;
             // get response from Api.Spotify
             SpotifyReturner spt = new SpotifyReturner(_token, searchQuery);
 
@@ -123,7 +123,7 @@ namespace JalleNo.Model.Artworks
 
                                     if (countCheckedItems == splitted.Count)
                                     {
-                                        fond = true;
+                                        found = true;
                                         // The artist is read from the track's first artist, even
                                         // though matching used the album artists.
                                         info.Artist = spt.Data["tracks"]["items"][checkedItems[i]]["artists"][0]["name"]?.ToString();
@@ -149,7 +149,7 @@ namespace JalleNo.Model.Artworks
                         // title, or the other way round.
                         if (scrTitle.Contains(title.ToLower()))
                         {
-                            fond = true;
+                            found = true;
                             info.Artist = spt.Data["tracks"]["items"][checkedItems[i]]["artists"][0]["name"]?.ToString();
                             info.Title = spt.Data["tracks"]["items"][checkedItems[i]]["name"]?.ToString();
                             info.Album = spt.Data["tracks"]["items"][checkedItems[i]]["album"]["name"]?.ToString();
@@ -161,7 +161,7 @@ namespace JalleNo.Model.Artworks
 
                         if (title.ToLower().Contains(scrTitle))
                         {
-                            fond = true;
+                            found = true;
                             info.Artist = spt.Data["tracks"]["items"][checkedItems[i]]["artists"][0]["name"]?.ToString();
                             info.Title = spt.Data["tracks"]["items"][checkedItems[i]]["name"]?.ToString();
                             info.Album = spt.Data["tracks"]["items"][checkedItems[i]]["album"]["name"]?.ToString();
@@ -176,7 +176,7 @@ namespace JalleNo.Model.Artworks
 
             // This also runs when the response was null, when no artist matched, or when no title
             // matched.
-            if (!fond)
+            if (!found)
             {
                 // Gets the original, unnormalized artist and title.
                 var result = TryLevenshteinSearch(artist, title);
