@@ -38,7 +38,7 @@ namespace JalleNo.Model.Artworks
         /// both ends is dropped too, as names written locally may be padded ("A, B" splits into
         /// "A" and " B").
         /// </summary>
-        protected string RRL(string s, bool trim)
+        protected string Normalize(string s, bool trim)
         {
             string result = Regex.Replace(s, _patternSupportSymbols, "+").ToLower();
             return trim ? result.Trim('+') : result;

@@ -39,7 +39,7 @@ namespace JalleNo.Model.Artworks
         /// </summary>
         private void QueryByTitle(ref TrackInfo info, string title)
         {
-            SpotifyReturner spt = new SpotifyReturner(_token, RRL(title, true));
+            SpotifyReturner spt = new SpotifyReturner(_token, Normalize(title, true));
 
             if (spt.Data != null && spt.Data["tracks"]["items"].Length > 0)
             {

@@ -15,8 +15,8 @@ namespace JalleNo.Model.Artworks
 		/// </summary>
 		private Tuple<bool, string, string, string, string, string, int> TryLevenshteinSearch(string mistakeArtist, string mistakeTitle)
 		{
-			string mistakeArtistReady = RRL(mistakeArtist, true);
-			string mistakeTitleReady = RRL(mistakeTitle, true);
+			string mistakeArtistReady = Normalize(mistakeArtist, true);
+			string mistakeTitleReady = Normalize(mistakeTitle, true);
 			bool matched = false;
 			string Title = null;
 			string Artist = null;
@@ -59,7 +59,7 @@ namespace JalleNo.Model.Artworks
 								{
 									// The artist is compared against the album's first artist, but
 									// the reported Artist is the track's first artist.
-									artistLevenshteinDistance = GetLevenshteinDistance(mistakeArtistReady, RRL(parsedResponse["tracks"]["items"][i]["album"]["artists"][0]["name"].ToString(), false));
+									artistLevenshteinDistance = GetLevenshteinDistance(mistakeArtistReady, Normalize(parsedResponse["tracks"]["items"][i]["album"]["artists"][0]["name"].ToString(), false));
 									if (artistLevenshteinDistance <= 1)
 									{
 										matched = true;
@@ -79,7 +79,7 @@ namespace JalleNo.Model.Artworks
 								{
 									if (trackTitleSpotify.Contains(word))
 									{
-										artistLevenshteinDistance = GetLevenshteinDistance(mistakeArtistReady, RRL(parsedResponse["tracks"]["items"][i]["album"]["artists"][0]["name"].ToString(), false));
+										artistLevenshteinDistance = GetLevenshteinDistance(mistakeArtistReady, Normalize(parsedResponse["tracks"]["items"][i]["album"]["artists"][0]["name"].ToString(), false));
 										if (artistLevenshteinDistance <= 1)
 										{
 											matched = true;

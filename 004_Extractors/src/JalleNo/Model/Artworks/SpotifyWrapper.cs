@@ -17,7 +17,7 @@ namespace JalleNo.Model.Artworks
             // normalize artist and remove wrong symbols
             List<string> artists = new List<string>();
 
-            string searchQuery = RRL(artist + " " + title, true);
+            string searchQuery = Normalize(artist + " " + title, true);
 
             if (artist.Contains(',')) 
             {
@@ -25,7 +25,7 @@ namespace JalleNo.Model.Artworks
 
                 for (int j = 0; j < artists.Count; j++)
                 {
-                    artists[j] = RRL(artists[j], true);
+                    artists[j] = Normalize(artists[j], true);
                 }
             }
             else if (artist.Contains('&'))
@@ -34,12 +34,12 @@ namespace JalleNo.Model.Artworks
 
                 for (int j = 0; j < artists.Count; j++)
                 {
-                    artists[j] = RRL(artists[j], true);
+                    artists[j] = Normalize(artists[j], true);
                 }
             }
             else
             {
-                artists.Add(RRL(artist, true));
+                artists.Add(Normalize(artist, true));
             }
 
             bool found = false;
@@ -98,7 +98,7 @@ namespace JalleNo.Model.Artworks
                 {
                     for (int i = 0; i < checkedItems.Count; i++)
                     {
-                        string scrTitle = RRL(spt.Data["tracks"]["items"][checkedItems[i]]["name"].ToString(), false);
+                        string scrTitle = Normalize(spt.Data["tracks"]["items"][checkedItems[i]]["name"].ToString(), false);
 
                         // A "+" inside the title (not at either end) means it splits into words.
                         // The hit matches only if every word occurs in the lowercased local title,
