@@ -14,7 +14,7 @@ namespace Extractors
     {
         private string _pageSource;
         private string[] _infoFrames;
-        private const string UrlVayMax = @"(?x)(?:https?://)?(?:\w+\.)?facebook.com/watch/\?v=(?<id>[\d]+)";
+        private const string WatchUrlPattern = @"(?x)(?:https?://)?(?:\w+\.)?facebook.com/watch/\?v=(?<id>[\d]+)";
 
         #region ExtractorBase implementation
 
@@ -28,7 +28,7 @@ namespace Extractors
             }
             // Watch-style addresses (facebook.com/watch/?v=digits) are not covered by
             // VideoUrlPattern.
-            if (Regex.IsMatch(urlCandidate, UrlVayMax))
+            if (Regex.IsMatch(urlCandidate, WatchUrlPattern))
             {
                 return true;
             }
@@ -319,7 +319,7 @@ namespace Extractors
             // check below turns into null.
             if (!match.Success)
             {
-                match = Regex.Match(url, UrlVayMax); 
+                match = Regex.Match(url, WatchUrlPattern); 
             }
 
             // Safety check
