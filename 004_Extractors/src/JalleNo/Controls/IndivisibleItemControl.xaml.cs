@@ -19,7 +19,7 @@ namespace JalleNo.Controls
         /// real change.
         /// </summary>
         public static readonly DependencyProperty IndivisibleItemStateProperty = DependencyProperty.Register("IndivisibleItemState",
- typeof(IndivisibleItemState), typeof(IndivisibleItemControl), new FrameworkPropertyMetadata(IndivisibleItemState.Initializing, OnDeviceControlStateChanged));
+ typeof(IndivisibleItemState), typeof(IndivisibleItemControl), new FrameworkPropertyMetadata(IndivisibleItemState.Initializing, OnIndivisibleItemStateChanged));
 
         public static readonly DependencyProperty PreviewImageProperty = DependencyProperty.Register("PreviewImage",
 typeof(BitmapImage), typeof(IndivisibleItemControl), new FrameworkPropertyMetadata());
@@ -45,7 +45,7 @@ typeof(BitmapImage), typeof(IndivisibleItemControl), new FrameworkPropertyMetada
         /// Exactly one of the three state grids is visible after each change; a state value outside
         /// these three leaves the previous visibility untouched.
         /// </summary>
-        private static void OnDeviceControlStateChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
+        private static void OnIndivisibleItemStateChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
             // The callback is static and shared, so the sender is cast back to reach this
             // instance's named grids.
@@ -84,13 +84,13 @@ typeof(BitmapImage), typeof(IndivisibleItemControl), new FrameworkPropertyMetada
         private void UploadingState_OnPreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // Without an item view model as DataContext the click does nothing.
-            var deviceControlViewModel = DataContext as IndivisibleItemViewModel;
-            if (deviceControlViewModel == null)
+            var itemViewModel = DataContext as IndivisibleItemViewModel;
+            if (itemViewModel == null)
             {
                 return;
             }
 
-            ItemActionHub.Current.CancelUpload(deviceControlViewModel.Item);
+            ItemActionHub.Current.CancelUpload(itemViewModel.Item);
         }
 
         /// <summary>
@@ -123,10 +123,10 @@ typeof(BitmapImage), typeof(IndivisibleItemControl), new FrameworkPropertyMetada
         {
             // A direct cast throws if DataContext is another type; null is handled by the
             // null-conditional check.
-            var deviceControlViewModel = (IndivisibleItemViewModel)DataContext;
+            var itemViewModel = (IndivisibleItemViewModel)DataContext;
 
             // The hint popup opens only when the item has no target device.
-            if (deviceControlViewModel?.TargetDeviceType == DeviceType.NoTarget)
+            if (itemViewModel?.TargetDeviceType == DeviceType.NoTarget)
             {
                PopupFinalize.IsOpen = true;
             }
