@@ -8,7 +8,7 @@ namespace Extractors
 {
     public class IzleseneExtractor : ExtractorBase
     {
-        private readonly Dictionary<int, uint> dictDefinition = new Dictionary<int, uint>
+        private readonly Dictionary<int, uint> heightToItag = new Dictionary<int, uint>
         {
             { 0,    18},
             { 144,  17},
@@ -77,26 +77,26 @@ namespace Extractors
                     // Takes everything between "_videoObj =" and the last semicolon on the line,
                     // so the whole object must sit on one line; a later matching line replaces an
                     // earlier one.
-                    var matchCollection = System.Text.RegularExpressions.Regex.Match(line, "_videoObj\\s+=\\s+(.*);");
+                    var match = System.Text.RegularExpressions.Regex.Match(line, "_videoObj\\s+=\\s+(.*);");
 
-                    rawJson = matchCollection.Success ? matchCollection.Groups[1].Value : string.Empty;
+                    rawJson = match.Success ? match.Groups[1].Value : string.Empty;
                 }
                 else if (line.Contains("og:description"))
                 {
-                    var matchCollection = System.Text.RegularExpressions.Regex.Match(line, "content=\"(.*?)\">?");
+                    var match = System.Text.RegularExpressions.Regex.Match(line, "content=\"(.*?)\">?");
 
-                    info.Description = matchCollection.Success ? matchCollection.Groups[1].Value : string.Empty;
+                    info.Description = match.Success ? match.Groups[1].Value : string.Empty;
                 }
                 else if (line.Contains("name=\"keywords\""))
                 {
-                    var matchCollection = System.Text.RegularExpressions.Regex.Match(line, "content=\"(.*?)\">");
-                    if (matchCollection.Success)
+                    var match = System.Text.RegularExpressions.Regex.Match(line, "content=\"(.*?)\">");
+                    if (match.Success)
                     {
-                        if (!string.IsNullOrEmpty(matchCollection.Groups[1].Value))
+                        if (!string.IsNullOrEmpty(match.Groups[1].Value))
                         {
                             // Keywords are split on commas, trimmed of spaces and single quotes,
                             // and empty entries are dropped.
-                            info.Tags = matchCollection.Groups[1].Value.Split(',').Select(x => x.Trim().Trim('\'')).Where(x => !string.IsNullOrEmpty(x)).ToList();
+                            info.Tags = match.Groups[1].Value.Split(',').Select(x => x.Trim().Trim('\'')).Where(x => !string.IsNullOrEmpty(x)).ToList();
                         }
                     }
                 }
@@ -157,12 +157,12 @@ namespace Extractors
                             // tie OrderBy keeps dictionary order, so the lower height wins.
                             // Example: 600 is 60 from 540 and 120 from 720, giving 35. An
                             // unparsable value leaves 0, which maps to 18.
-                            var quality = dictDefinition.OrderBy(x => Math.Abs(playerHeight - x.Key)).First().Value;
+                            var itag = heightToItag.OrderBy(x => Math.Abs(playerHeight - x.Key)).First().Value;
 
                             var formatData = new VideoStreamInfo();
                             formatData.Url = mediaQuality["source"].ToString();
                             formatData.FileSize = 0;
-                            formatData.Itag = quality;
+                            formatData.Itag = itag;
                             // Each level is a single muxed stream with unknown size, so FileSize
                             // stays 0.
                             formatData.Adaptive = false;
@@ -190,20 +190,20 @@ namespace Extractors
         {
             // Only the last path segment is used, so a trailing slash yields an empty segment and
             // no id.
-            var temp = urlString.Split('/').Last();
-            if (string.IsNullOrEmpty(temp))
+            var lastSegment = urlString.Split('/').Last();
+            if (string.IsNullOrEmpty(lastSegment))
             {
                 return null;
             }
 
-            if (temp.Contains("#"))
+            if (lastSegment.Contains("#"))
             {
-                temp = temp.Split('#')[0];
+                lastSegment = lastSegment.Split('#')[0];
             }
 
             // The id must be all digits; any other character, such as a query string, rejects the
             // URL.
-            foreach (var singleChar in temp)
+            foreach (var singleChar in lastSegment)
             {
                 if (singleChar < '0' || singleChar > '9')
                 {
@@ -211,7 +211,7 @@ namespace Extractors
                 }
             }
 
-            return temp;
+            return lastSegment;
         }
 
         private string[] DownloadPageData(string url)
