@@ -44,18 +44,18 @@ namespace Extractors
         public override DownloadItem ExtractMedia(string url)
         {
             var downloadItem = new DownloadItem {IndivisibleItemInitialUrl = url};
-            var formatInfo = new VideoInfo {InitialUrl = url, VideoId = GetVideoId(url), Tags = new List<string>(), Tts = new Dictionary<string, string>()};
+            var video = new VideoInfo {InitialUrl = url, VideoId = GetVideoId(url), Tags = new List<string>(), Tts = new Dictionary<string, string>()};
             // With no ID, the item is returned with no videos in it and TotalCount unset.
-            if (String.IsNullOrEmpty(formatInfo.VideoId))
+            if (String.IsNullOrEmpty(video.VideoId))
             {
                 return downloadItem;
             }
 
-            var metaUrl = $"https://api.ustream.tv/videos/{formatInfo.VideoId}.json";
-            string metaData = DownloadText(metaUrl);
+            var metaUrl = $"https://api.ustream.tv/videos/{video.VideoId}.json";
+            string metadataJson = DownloadText(metaUrl);
             
             // An empty response also gives an item with no videos, the same as a missing ID.
-            if (String.IsNullOrEmpty(metaData))
+            if (String.IsNullOrEmpty(metadataJson))
             {
                 return downloadItem;
             }
@@ -65,40 +65,40 @@ namespace Extractors
             try
             {
                 var oSerializer = new JavaScriptSerializer();
-                metadata = oSerializer.Deserialize(metaData, typeof(object));
+                metadata = oSerializer.Deserialize(metadataJson, typeof(object));
                 if (metadata != null)
                 {
                     if (metadata["video"].ContainsKey("title"))
                     {
-                        formatInfo.Title = metadata["video"]["title"].ToString();
+                        video.Title = metadata["video"]["title"].ToString();
                     }
                     if (metadata["video"].ContainsKey("thumbnail"))
                     {
-                        formatInfo.PreviewUrl = metadata["video"]["thumbnail"]["default"].ToString();
+                        video.PreviewUrl = metadata["video"]["thumbnail"]["default"].ToString();
                     }
                     if (metadata["video"].ContainsKey("length"))
                     {
-                        dynamic volNumber = metadata["video"]["length"];
+                        dynamic lengthValue = metadata["video"]["length"];
 
                         double length = 0;
                         const NumberStyles styles = NumberStyles.Any;
-                        CultureInfo enUS = CultureInfo.InvariantCulture;
+                        CultureInfo culture = CultureInfo.InvariantCulture;
 
                         // Commas become dots so a value such as "12,6" still parses under the
                         // invariant culture, giving 12.6, which rounds to 13 seconds.
-                        if (volNumber != null && Double.TryParse(volNumber.ToString().Replace(",", "."), styles, enUS, out length))
+                        if (lengthValue != null && Double.TryParse(lengthValue.ToString().Replace(",", "."), styles, culture, out length))
                         {
-                            formatInfo.Duration = Convert.ToUInt32(Math.Round(length));
+                            video.Duration = Convert.ToUInt32(Math.Round(length));
                         }
                     }
 
                     if (metadata["video"].ContainsKey("description"))
                     {
-                        formatInfo.Description = metadata["video"]["description"].ToString();
+                        video.Description = metadata["video"]["description"].ToString();
                     }
                     if (metadata["video"].ContainsKey("owner"))
                     {
-                        formatInfo.Author = metadata["video"]["owner"]["username"].ToString();
+                        video.Author = metadata["video"]["owner"]["username"].ToString();
                     }
 
                     if (metadata["video"].ContainsKey("media_urls"))
@@ -107,7 +107,7 @@ namespace Extractors
                         // itag are unknown here, so they are left at zero.
                         foreach (var item in metadata["video"]["media_urls"])
                         {
-                            formatInfo.FormatsData.Add(new VideoStreamInfo
+                            video.FormatsData.Add(new VideoStreamInfo
                             {
                                 Url = item.Value,
                                 FileSize = 0,
@@ -125,10 +125,10 @@ namespace Extractors
 
             downloadItem.ItemType = typeof(UstreamExtractor);
             downloadItem.TotalCount = 1;
-            downloadItem.ItemTitle = formatInfo.Title;
-            downloadItem.Items.Add(formatInfo);
+            downloadItem.ItemTitle = video.Title;
+            downloadItem.Items.Add(video);
             // Links the video back to the item that holds it, after it has been added.
-            formatInfo.Container = downloadItem;
+            video.Container = downloadItem;
 
             return downloadItem;
         }
