@@ -40,13 +40,13 @@ namespace Extractors {
 
             if (string.IsNullOrEmpty(item.VideoId)) return result;
 
-            var urlSplitted = GetPageLines(url);
-            if (urlSplitted.Length < 1) return result;
+            var lines = GetPageLines(url);
+            if (lines.Length < 1) return result;
 
             var jsonData = string.Empty;
-            foreach (var str in urlSplitted)
-                if (str.Contains(">window._sharedData")) {
-                    jsonData = ExtractSharedData(str);
+            foreach (var line in lines)
+                if (line.Contains(">window._sharedData")) {
+                    jsonData = ExtractSharedData(line);
                     break;
                 }
             if (string.IsNullOrEmpty(jsonData)) return result;
@@ -96,11 +96,11 @@ namespace Extractors {
                     else if (data.ContainsKey("edge_sidecar_to_children")) {
                         // Only the first sidecar child is read; if it is an image the URL is null
                         // and no format is added.
-                        dynamic children = data["edge_sidecar_to_children"]["edges"][0]["node"]["video_url"]?.ToString();
+                        dynamic childVideoUrl = data["edge_sidecar_to_children"]["edges"][0]["node"]["video_url"]?.ToString();
 
-                        if (!string.IsNullOrEmpty(children)) {
+                        if (!string.IsNullOrEmpty(childVideoUrl)) {
                             item.FormatsData.Add(new VideoStreamInfo {
-                                Url = children,
+                                Url = childVideoUrl,
                                 FileSize = 0,
                                 Itag = 18,
                                 Adaptive = false
@@ -134,22 +134,22 @@ namespace Extractors {
 
         private string GetVideoId(string url) {
             var r = new Regex(UrlPattern);
-            var match = r.Match(url).Groups["id"];
+            var idGroup = r.Match(url).Groups["id"];
             // Groups["id"] never returns null; on no match the group's value is empty, which the
             // caller rejects with IsNullOrEmpty.
-            if (match == null) return null;
-            return match.ToString();
+            if (idGroup == null) return null;
+            return idGroup.ToString();
         }
 
         private string[] GetPageLines(string url) { // split the page into lines
-            var urlInfo = new string[0];
-            var js = DownloadPage(url);
-            if (!string.IsNullOrEmpty(js)) {
+            var lines = new string[0];
+            var page = DownloadPage(url);
+            if (!string.IsNullOrEmpty(page)) {
                 // A page with no newline is treated as empty, so ExtractMedia returns an item-less
                 // result.
-                if (js.Contains('\n')) urlInfo = js.Split('\n');
+                if (page.Contains('\n')) lines = page.Split('\n');
             }
-            return urlInfo;
+            return lines;
         }
 
         private static string ExtractSharedData(string line) { // take the _sharedData json out of the line
