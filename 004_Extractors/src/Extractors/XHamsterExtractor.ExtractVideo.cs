@@ -62,7 +62,7 @@ namespace Extractors
                         uint duration;
                         // A null or non-numeric duration makes TryParse fail and leaves duration
                         // at 0, so Duration becomes 0 rather than staying unset.
-                        bool parsed = uint.TryParse(data["videoModel"]["duration"] == null ? null : data["videoModel"]["duration"].ToString() as string, out duration);
+                        uint.TryParse(data["videoModel"]["duration"] == null ? null : data["videoModel"]["duration"].ToString() as string, out duration);
                         video.Duration = duration;
                     }
                     if (data["videoModel"].ContainsKey("sources") && data["videoModel"]["sources"].ContainsKey("download") && data["videoModel"]["sources"]["download"] != null)
@@ -82,7 +82,7 @@ namespace Extractors
                                 if (match.Success)
                                 {
                                     int quality;
-                                    bool parseResult = int.TryParse(match.Groups[1].Value, out quality);
+                                    int.TryParse(match.Groups[1].Value, out quality);
                                     // This picks the entry whose height is closest to the parsed
                                     // one. Ties go to the entry that comes first, because OrderBy
                                     // is stable. For example, if the table held 480 and 1080, a
@@ -113,7 +113,7 @@ namespace Extractors
                                 if (match.Success)
                                 {
                                     int quality;
-                                    bool parseResult = int.TryParse(match.Groups[1].Value, out quality);
+                                    int.TryParse(match.Groups[1].Value, out quality);
                                     uint itag = QualityByHeight.OrderBy(pair => System.Math.Abs(pair.Key - quality)).First().Value;
                                     video.FormatsData.Add(new VideoStreamInfo()
                                     {
