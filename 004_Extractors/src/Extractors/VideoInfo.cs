@@ -360,10 +360,10 @@ namespace Extractors
                 RealVideoQualityCode = (int)mediumv.Itag;
                 return;
             }
-            var mediumvold18 = FormatsData.FirstOrDefault(f => f.Itag == 134 || f.Itag == 167 || f.Itag == 243);
-            if (mediumvold18 != null)
+            var mediumNoAudio = FormatsData.FirstOrDefault(f => f.Itag == 134 || f.Itag == 167 || f.Itag == 243);
+            if (mediumNoAudio != null)
             {
-                RealVideoQualityCode = (int)mediumvold18.Itag;
+                RealVideoQualityCode = (int)mediumNoAudio.Itag;
                 WhatAppleDeviceAudio();
             }
             else
