@@ -182,11 +182,11 @@ namespace Extractors
                     {
                         return;
                     }
-                    var containerAdded = downloader.AddContainerBuffered(videoStreamDownloader.ContainerBuffered);
+                    downloader.AddContainerBuffered(videoStreamDownloader.ContainerBuffered);
 
                     // Video and audio download on separate thread-pool threads, so they run
                     // concurrently and feed their buffered containers independently.
-                    var workerQueued = ThreadPool.QueueUserWorkItem(DownloadVideoWorker);
+                    ThreadPool.QueueUserWorkItem(DownloadVideoWorker);
                 }
 
                 if (videoInfo.RealAudioQualityCode != 0)
@@ -199,9 +199,9 @@ namespace Extractors
                         videoStreamDownloader?.Cancel();
                         return;
                     }
-                    var containerAdded = downloader.AddContainerBuffered(audioStreamDownloader.ContainerBuffered);
+                    downloader.AddContainerBuffered(audioStreamDownloader.ContainerBuffered);
 
-                    var workerQueued = ThreadPool.QueueUserWorkItem(DownloadAudioWorker);
+                    ThreadPool.QueueUserWorkItem(DownloadAudioWorker);
                 }
 
                 if (addSubtitles)
@@ -210,7 +210,7 @@ namespace Extractors
                     // automatic subtitles and are skipped when includeAutoSubtitles is false.
                     foreach (var subtitle in includeAutoSubtitles ? videoInfo.Tts : videoInfo.Tts.Where(entry => !entry.Key.Contains("AUTO")).ToDictionary(entry => entry.Key, entry => entry.Value))
                     {
-                        var subtitleAdded = downloader.AddSubtitle(subtitle.Value, subtitle.Key);
+                        downloader.AddSubtitle(subtitle.Value, subtitle.Key);
                     }
                 }
             }
@@ -248,7 +248,7 @@ namespace Extractors
             }
             var containerAdded = downloader.AddContainerBuffered(audioStreamDownloader.ContainerBuffered);
 
-            var workerQueued = ThreadPool.QueueUserWorkItem(DownloadAudioOnlyWorker);
+            ThreadPool.QueueUserWorkItem(DownloadAudioOnlyWorker);
 
             if (writeMetadata)
             {
@@ -314,15 +314,15 @@ namespace Extractors
             // Null or empty tags are skipped, so each tag is written only when it has a value.
             if (!string.IsNullOrEmpty(videoInfo.Album))
             {
-                var tagAdded = downloader.AddMetadata(TagName.Album, videoInfo.Album);
+                downloader.AddMetadata(TagName.Album, videoInfo.Album);
             }
             if (!string.IsNullOrEmpty(videoInfo.AlbumArtist))
             {
-                var tagAdded = downloader.AddMetadata(TagName.AlbumArtist, videoInfo.AlbumArtist);
+                downloader.AddMetadata(TagName.AlbumArtist, videoInfo.AlbumArtist);
             }
             if (!string.IsNullOrEmpty(videoInfo.Title))
             {
-                var tagAdded = downloader.AddMetadata(TagName.Title, videoInfo.Title);
+                downloader.AddMetadata(TagName.Title, videoInfo.Title);
             }
         }
 
